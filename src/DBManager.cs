@@ -1,0 +1,6 @@
+public partial class DBManager : CSingleton<DBManager>
+{
+	public DBManager()
+	{
+	}
+}
