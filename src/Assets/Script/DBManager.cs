@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 using UnityEngine.UI;
 
-public class DBManager : CSingleton<DBManager> {
+public partial class DBManager : CSingleton<DBManager> {
     public void GetCloudString (ObscuredString text, System.Action callback = null) {
        
         Debug.Log("text -> " + text);

@@ -6,6 +6,7 @@ using Tapjoy;
 using System.Security.Cryptography.X509Certificates;
 using CodeStage.AntiCheat;
 using CodeStage.AntiCheat.ObscuredTypes;
+using ObscuredTypes = CodeStage.AntiCheat.ObscuredTypes;
 
 public class DataManager : CSingleton<DataManager> {
     public UnityEngine.GameObject m_Checked;
