@@ -189,7 +189,7 @@ public class Rebirth : MonoBehaviour
             case 1:
                 OnClickCloseBtn(() =>
                 {
-                    Menu.Instance.initData(1);
+                    Menu.Instance.initData(1, null);
                 });
 
                 break;
@@ -258,7 +258,7 @@ public class Rebirth : MonoBehaviour
             case 6:
                 OnClickCloseBtn(() =>
                 {
-                    Menu.Instance.initData(6);
+                    Menu.Instance.initData(6, null);
                     CSingleton<DataManager>.Instance.m_PackageRebirthCtn--;
                 });
 

@@ -354,4 +354,266 @@ public partial class DBManager : CSingleton<DBManager> {
 
         
     }
+
+    // 클라우드 저장용 문자열 (GetCloudString 의 반대)
+    public ObscuredString SetCloudString () {
+        JSONNode N = JSON.Parse("{}");
+
+        N["KPetSkillTime"] = (float)PlayerData.Instance.KPetSkillTime;
+        N["SPetSkillTime"] = (float)PlayerData.Instance.SPetSkillTime;
+        N["APetSkillTime"] = (float)PlayerData.Instance.APetSkillTime;
+        N["WPetSkillTime"] = (float)PlayerData.Instance.WPetSkillTime;
+        N["DPetSkillTime"] = (float)PlayerData.Instance.DPetSkillTime;
+        N["ShopRaward"] = (int)PlayerData.Instance.ShopRaward;
+        N["ShopRaward2"] = (int)PlayerData.Instance.ShopRaward2;
+        N["ShopReward3"] = (int)PlayerData.Instance.ShopReward3;
+        N["SavedTime"] = (int)PlayerData.Instance.SavedTime;
+        N["TStime1"] = (float)PlayerData.Instance.TStime1;
+        N["TStime2"] = (float)PlayerData.Instance.TStime2;
+        N["TStime3"] = (float)PlayerData.Instance.TStime3;
+        N["ReBuy1"] = (int)PlayerData.Instance.ReBuy1;
+        N["ReBuy2"] = (int)PlayerData.Instance.ReBuy2;
+        N["GetStage60"] = (int)PlayerData.Instance.GetStage60;
+        N["GetStage200"] = (int)PlayerData.Instance.GetStage200;
+        N["LockFlag400"] = (int)PlayerData.Instance.LockFlag400;
+        N["AutoFlagK"] = B(PlayerData.Instance.AutoFlagK);
+        N["AutoFlagS"] = B(PlayerData.Instance.AutoFlagS);
+        N["AutoFlagA"] = B(PlayerData.Instance.AutoFlagA);
+        N["AutoFlagW"] = B(PlayerData.Instance.AutoFlagW);
+        N["AutoFlagD"] = B(PlayerData.Instance.AutoFlagD);
+        N["CounterFlagK"] = B(PlayerData.Instance.CounterFlagK);
+        N["CounterFlagS"] = B(PlayerData.Instance.CounterFlagS);
+        N["CounterFlagA"] = B(PlayerData.Instance.CounterFlagA);
+        N["CounterFlagW"] = B(PlayerData.Instance.CounterFlagW);
+        N["CounterFlagD"] = B(PlayerData.Instance.CounterFlagD);
+        N["StoryStore"] = (int)PlayerData.Instance.StoryStore;
+        N["TipWoman"] = B(PlayerData.Instance.TipWoman);
+        N["AccData"] = ObscuredPrefs.GetString("AccData");
+        N["AccShopData"] = ObscuredPrefs.GetString("AccShopData");
+        N["AccSlotData"] = ObscuredPrefs.GetString("AccSlotData");
+        N["AccessoryShopChangeFlag"] = B(DataManager.Instance.AccessoryShopChangeFlag);
+        N["AccessoryShopChangeTimer"] = (int)DataManager.Instance.AccessoryShopChangeTimer;
+        N["CSwordK"] = (int)PlayerData.Instance.CSwordK;
+        N["CSwordS"] = (int)PlayerData.Instance.CSwordS;
+        N["CSwordA"] = (int)PlayerData.Instance.CSwordA;
+        N["CSwordW"] = (int)PlayerData.Instance.CSwordW;
+        N["CSwordD"] = (int)PlayerData.Instance.CSwordD;
+        N["CostumeK"] = (int)PlayerData.Instance.CostumeK;
+        N["CostumeS"] = (int)PlayerData.Instance.CostumeS;
+        N["CostumeA"] = (int)PlayerData.Instance.CostumeA;
+        N["CostumeW"] = (int)PlayerData.Instance.CostumeW;
+        N["CostumeD"] = (int)PlayerData.Instance.CostumeD;
+        N["KPet"] = (int)PlayerData.Instance.KPet;
+        N["SPet"] = (int)PlayerData.Instance.SPet;
+        N["APet"] = (int)PlayerData.Instance.APet;
+        N["WPet"] = (int)PlayerData.Instance.WPet;
+        N["DPet"] = (int)PlayerData.Instance.DPet;
+        N["KPower"] = (int)PlayerData.Instance.KPower;
+        N["SPower"] = (int)PlayerData.Instance.SPower;
+        N["APower"] = (int)PlayerData.Instance.APower;
+        N["WPower"] = (int)PlayerData.Instance.WPower;
+        N["DPower"] = (int)PlayerData.Instance.DPower;
+        N["KSwordLV"] = (int)PlayerData.Instance.KSwordLV;
+        N["SSwordLV"] = (int)PlayerData.Instance.SSwordLV;
+        N["ASwordLV"] = (int)PlayerData.Instance.ASwordLV;
+        N["WSwordLV"] = (int)PlayerData.Instance.WSwordLV;
+        N["DSwordLV"] = (int)PlayerData.Instance.DSwordLV;
+        N["KWeaponLV"] = (int)PlayerData.Instance.KWeaponLV;
+        N["SWeaponLV"] = (int)PlayerData.Instance.SWeaponLV;
+        N["AWeaponLV"] = (int)PlayerData.Instance.AWeaponLV;
+        N["WWeaponLV"] = (int)PlayerData.Instance.WWeaponLV;
+        N["DWeaponLV"] = (int)PlayerData.Instance.DWeaponLV;
+        N["KDieflag"] = B(PlayerData.Instance.KDieflag);
+        N["SDieflag"] = B(PlayerData.Instance.SDieflag);
+        N["ADieflag"] = B(PlayerData.Instance.ADieflag);
+        N["WDieflag"] = B(PlayerData.Instance.WDieflag);
+        N["DDieflag"] = B(PlayerData.Instance.DDieflag);
+        N["Gold"] = (double)PlayerData.Instance.Gold;
+        N["Dia"] = (int)PlayerData.Instance.Dia;
+        N["Key"] = (double)PlayerData.Instance.Key;
+        N["TotalKey"] = (double)PlayerData.Instance.TotalKey;
+        N["EnemyNumber"] = (int)PlayerData.Instance.EnemyNumber;
+        N["Rebirth"] = (int)PlayerData.Instance.Rebirth;
+        N["Stage"] = (int)PlayerData.Instance.Stage;
+        N["InitStage"] = (int)PlayerData.Instance.InitStage;
+        N["BestStage"] = (int)PlayerData.Instance.BestStage;
+        N["Honor"] = (int)PlayerData.Instance.Honor;
+        N["MagicPowder"] = (int)PlayerData.Instance.MagicPowder;
+        N["PlayTime"] = (float)PlayerData.Instance.PlayTime;
+        N["AttendDate"] = (int)PlayerData.Instance.AttendDate;
+        N["BokgiCnt"] = (int)PlayerData.Instance.BokgiCnt;
+        N["SavedDate"] = (string)PlayerData.Instance.SavedDate;
+        N["TeamSkill1"] = (int)PlayerData.Instance.TeamSkill1;
+        N["TeamSkill2"] = (int)PlayerData.Instance.TeamSkill2;
+        N["TeamSkill3"] = (int)PlayerData.Instance.TeamSkill3;
+        N["Bitflag_growup"] = (int)PlayerData.Instance.Bitflag_growup;
+        N["AttendLV"] = (int)PlayerData.Instance.AttendLV;
+        N["GrowUpPack2"] = (int)PlayerData.Instance.GrowUpPack2;
+        N["GrowUpPack3"] = (int)PlayerData.Instance.GrowUpPack3;
+        N["GrowUpPack4"] = (int)PlayerData.Instance.GrowUpPack4;
+        for (int i = 1; i < PlayerData.Instance.m_Material.Length; i++)
+            N[string.Concat("Ingredient_", i)] = ObscuredPrefs.GetInt(string.Concat("Ingredient_", i));
+
+        for (int i = 0; i < PlayerData.Instance.m_Catal.Length; i++)
+            N[string.Concat("Catalyst_", i + 1)] = ObscuredPrefs.GetInt(string.Concat("Catalyst_", i + 1));
+
+        for (int i = 1; i <= 155; i++)
+        {
+            var key = string.Concat("MonsetNum", i);
+            N[key] = B(ObscuredPrefs.GetBool(key));
+
+            if (i >= 87 && i <= 155)
+            {
+                var num = string.Concat("RedBtnNum", i);
+                N[num] = B(ObscuredPrefs.GetBool(num));
+            }
+        }
+
+        N["CompleteSpecialMission"] = (int)DataManager.Instance.CompleteSpecialMission;
+        N["Mileage"] = (int)DataManager.Instance.Mileage;
+        N["BestStageForMissions"] = (int)DataManager.Instance.BestStageForMissions;
+        N["MissionData"] = ObscuredPrefs.GetString("MissionData");
+        N["Tuto"] = (int)PlayerData.Instance.Tuto;
+        N["VipState"] = (int)PlayerData.Instance.VipState;
+        N["VipTime1"] = (int)PlayerData.Instance.VipTime1;
+        N["NewTuto"] = (int)PlayerData.Instance.NewTuto;
+        N["GrowUpPack"] = (int)PlayerData.Instance.GrowUpPack;
+        N["SpecialState"] = (int)PlayerData.Instance.SpecialState;
+        N["Relic1"] = (int)PlayerData.Instance.Relic1;
+        N["Relic2"] = (int)PlayerData.Instance.Relic2;
+        N["Relic3"] = (int)PlayerData.Instance.Relic3;
+        N["Relic4"] = (int)PlayerData.Instance.Relic4;
+        N["Relic5"] = (int)PlayerData.Instance.Relic5;
+        N["Relic6"] = (int)PlayerData.Instance.Relic6;
+        N["Relic7"] = (int)PlayerData.Instance.Relic7;
+        N["Relic8"] = (int)PlayerData.Instance.Relic8;
+        N["Relic9"] = (int)PlayerData.Instance.Relic9;
+        N["Relic10"] = (int)PlayerData.Instance.Relic10;
+        N["Relic11"] = (int)PlayerData.Instance.Relic11;
+        N["Relic12"] = (int)PlayerData.Instance.Relic12;
+        N["Relic13"] = (int)PlayerData.Instance.Relic13;
+        N["Relic14"] = (int)PlayerData.Instance.Relic14;
+        N["Relic15"] = (int)PlayerData.Instance.Relic15;
+        N["Relic16"] = (int)PlayerData.Instance.Relic16;
+        N["Relic17"] = (int)PlayerData.Instance.Relic17;
+        N["Relic18"] = (int)PlayerData.Instance.Relic18;
+        N["Relic19"] = (int)PlayerData.Instance.Relic19;
+        N["Relic20"] = (int)PlayerData.Instance.Relic20;
+        N["Relic21"] = (int)PlayerData.Instance.Relic21;
+        N["Relic22"] = (int)PlayerData.Instance.Relic22;
+        N["Relic23"] = (int)PlayerData.Instance.Relic23;
+        N["Relic24"] = (int)PlayerData.Instance.Relic24;
+        N["Relic25"] = (int)PlayerData.Instance.Relic25;
+        N["Relic26"] = (int)PlayerData.Instance.Relic26;
+        N["RelicSequence_3"] = (int)PlayerData.Instance.RelicSequence_3;
+        N["RelicSequence_7"] = (int)PlayerData.Instance.RelicSequence_7;
+        N["RelicSequence_9"] = (int)PlayerData.Instance.RelicSequence_9;
+        N["RelicSequence_10"] = (int)PlayerData.Instance.RelicSequence_10;
+        N["RelicSequence_11"] = (int)PlayerData.Instance.RelicSequence_11;
+        N["RelicSequence_12"] = (int)PlayerData.Instance.RelicSequence_12;
+        N["RelicSequence_13"] = (int)PlayerData.Instance.RelicSequence_13;
+        N["RelicSequence_14"] = (int)PlayerData.Instance.RelicSequence_14;
+        N["RelicSequence_15"] = (int)PlayerData.Instance.RelicSequence_15;
+        N["RelicSequence_16"] = (int)PlayerData.Instance.RelicSequence_16;
+        N["RelicSequence_17"] = (int)PlayerData.Instance.RelicSequence_17;
+        N["RelicSequence_18"] = (int)PlayerData.Instance.RelicSequence_18;
+        N["RelicSequence_19"] = (int)PlayerData.Instance.RelicSequence_19;
+        N["RelicSequence_20"] = (int)PlayerData.Instance.RelicSequence_20;
+        N["RelicSequence_21"] = (int)PlayerData.Instance.RelicSequence_21;
+        N["RelicSequence_22"] = (int)PlayerData.Instance.RelicSequence_22;
+        N["RelicSequence_23"] = (int)PlayerData.Instance.RelicSequence_23;
+        N["RelicSequence_24"] = (int)PlayerData.Instance.RelicSequence_24;
+        N["RelicSequence_25"] = (int)PlayerData.Instance.RelicSequence_25;
+        N["RelicSequence_26"] = (int)PlayerData.Instance.RelicSequence_26;
+        N["RelicSetFlag"] = B(PlayerData.Instance.RelicSetFlag);
+        N["RelicArry"] = (string)PlayerData.Instance.RelicArry;
+        N["TotalWaitTime"] = (float)PlayerData.Instance.TotalWaitTime;
+        N["KillNormalMonster"] = (int)PlayerData.Instance.KillNormalMonster;
+        N["KillBossMonster"] = (int)PlayerData.Instance.KillBossMonster;
+        N["TotalAllDie"] = (int)PlayerData.Instance.TotalAllDie;
+        N["TotalBangchi"] = (int)PlayerData.Instance.TotalBangchi;
+        N["RouletteFree"] = (int)PlayerData.Instance.RouletteFree;
+        N["Item3"] = (int)PlayerData.Instance.Item3;
+        N["Item4"] = (int)PlayerData.Instance.Item4;
+        N["Item5"] = (int)PlayerData.Instance.Item5;
+        N["Item7"] = (int)PlayerData.Instance.Item7;
+        N["Item10"] = (int)PlayerData.Instance.Item10;
+        N["Item11"] = (int)PlayerData.Instance.Item11;
+        N["Bufftime2"] = (float)PlayerData.Instance.Bufftime2;
+        N["Bufftime3"] = (float)PlayerData.Instance.Bufftime3;
+        N["Bufftime4"] = (float)PlayerData.Instance.Bufftime4;
+        N["ItemCnt1"] = (int)PlayerData.Instance.ItemCnt1;
+        N["ItemCnt2"] = (int)PlayerData.Instance.ItemCnt2;
+        N["ItemCnt3"] = (int)PlayerData.Instance.ItemCnt3;
+        N["ItemCnt4"] = (int)PlayerData.Instance.ItemCnt4;
+        N["ItemCnt5"] = (int)PlayerData.Instance.ItemCnt5;
+        N["ItemCnt6"] = (int)PlayerData.Instance.ItemCnt6;
+        N["ItemCnt7"] = (int)PlayerData.Instance.ItemCnt7;
+        N["AttendValue"] = (int)PlayerData.Instance.AttendValue;
+        N["AcquireValue"] = (int)PlayerData.Instance.AcquireValue;
+        N["Get"] = (int)PlayerData.Instance.Get;
+        N["StoryPrologue"] = B(PlayerData.Instance.StoryPrologue);
+        N["m_PackageRebirthCtn"] = (int)DataManager.Instance.m_PackageRebirthCtn;
+        N["package1_1"] = ObscuredPrefs.GetInt("package1_1");
+        N["package1_2"] = ObscuredPrefs.GetInt("package1_2");
+        N["package1_3"] = ObscuredPrefs.GetInt("package1_3");
+        N["package2_1"] = ObscuredPrefs.GetInt("package2_1");
+        N["package2_2"] = ObscuredPrefs.GetInt("package2_2");
+        N["package2_3"] = ObscuredPrefs.GetInt("package2_3");
+        N["package4_1"] = ObscuredPrefs.GetInt("package4_1");
+        N["package4_2"] = ObscuredPrefs.GetInt("package4_2");
+        N["package4_3"] = ObscuredPrefs.GetInt("package4_3");
+        N["m_RebirthBuy_1"] = ObscuredPrefs.GetInt("m_RebirthBuy_1");
+        N["m_RebirthBuy_2"] = ObscuredPrefs.GetInt("m_RebirthBuy_2");
+        N["m_RebirthBuy_3"] = ObscuredPrefs.GetInt("m_RebirthBuy_3");
+        N["m_BuffBuy_1"] = ObscuredPrefs.GetInt("m_BuffBuy_1");
+        N["m_BuffBuy_2"] = ObscuredPrefs.GetInt("m_BuffBuy_2");
+        N["m_BuffBuy_3"] = ObscuredPrefs.GetInt("m_BuffBuy_3");
+        N["BangchiEnded"] = (int)DataManager.Instance.BangchiEnded;
+        N["Local_Stage"] = (int)DataManager.Instance.BangchiStage;
+        N["m_Local_Dia"] = (int)DataManager.Instance.m_Local_Dia;
+        N["m_Local_Honor"] = (int)DataManager.Instance.m_Local_Honor;
+        N["m_Local_Key"] = (int)DataManager.Instance.m_Local_Key;
+        N["BKnight"] = (int)DataManager.Instance.BKnight;
+        N["BAssassin"] = (int)DataManager.Instance.BAssassin;
+        N["BArcher"] = (int)DataManager.Instance.BArcher;
+        N["BWizard"] = (int)DataManager.Instance.BWizard;
+        N["BDoctor"] = (int)DataManager.Instance.BDoctor;
+        N["BangchiMaxStage"] = (int)DataManager.Instance.BangchiMaxStage;
+        N["PTsvae"] = (float)PlayerData.Instance.PTsvae;
+        N["BTsave"] = (float)PlayerData.Instance.BTsave;
+        N["SaveGameFlag"] = B(PlayerData.Instance.SaveGameFlag);
+        N["JackpotMon"] = (int)PlayerData.Instance.JackpotMon;
+        N["m_StoyOneView"] = (int)PlayerData.Instance.m_StoyOneView;
+        N["m_WeekMissionTime"] = (int)PlayerData.Instance.WeekMissionTime;
+        N["m_WaitTimeReset"] = (int)PlayerData.Instance.WAITTIME_RESET;
+        N["PetShop"] = ObscuredPrefs.GetString("PetShop");
+        N["AncientRelic"] = ObscuredPrefs.GetString("AncientRelic");
+        N["LegendRelic"] = ObscuredPrefs.GetString("LegendRelic");
+        N["LegendRelicAbility"] = ObscuredPrefs.GetString("LegendRelicAbility");
+        N["LegendRelicDiaLv"] = ObscuredPrefs.GetString("LegendRelicDiaLv");
+        N["RemainADRebirth"] = (int)DataManager.Instance.RemainADRebirth;
+        N["RebirthFlag"] = B(PlayerData.Instance.RebirthFlag);
+        N["LoadTime"] = (int)DataManager.Instance.m_LoadTime;
+        N["OffLineTime"] = (int)DataManager.Instance.OffLineTime;
+        N["selected_nation"] = (string)DataManager.Instance.m_CountryCodePath;
+        N["m_RouletteTimer"] = (int)DataManager.Instance.m_RouletteTimer;
+        N["m_SpecialRewardValue"] = (string)DataManager.Instance.m_SpecialRewardValue;
+        N["m_PlayTimeDay"] = (int)DataManager.Instance.m_PlayTimeDay;
+        N["m_PlayTimeHour"] = (int)DataManager.Instance.m_PlayTimeHour;
+        N["m_PlayTimeMinute"] = (int)DataManager.Instance.m_PlayTimeMinute;
+        N["m_NeglectTimeDay"] = (int)DataManager.Instance.m_NeglectTimeDay;
+        N["m_NeglectTimeHour"] = (int)DataManager.Instance.m_NeglectTimeHour;
+        N["m_NeglectTimeMinute"] = (int)DataManager.Instance.m_NeglectTimeMinute;
+        N["ingretuto"] = B(ObscuredPrefs.GetBool("ingretuto"));
+        N["LoginAutoActive"] = B(PlayerData.Instance.LoginAutoActive);
+
+        return N.ToString();
+    }
+
+    static JSONNode B (bool value) {
+        JSONNode node = 0;
+        node.AsBool = value;
+        return node;
+    }
 }

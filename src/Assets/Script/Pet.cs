@@ -1433,7 +1433,7 @@ public class Pet : MonoBehaviour
 
 	void WpetIntro()
 	{
-		float wiz_ab = (float)Enemy.Instance.WizardPetAB() * 100f;
+		float wiz_ab = (float)Enemy.Instance.WizardPetAB(false) * 100f;
         wiz_ab = Mathf.Round(wiz_ab);
         Introduce[3].text = string.Format(CSingleton<StringManager>.Instance.GetString("str_wpet_abillty"), wiz_ab);
 

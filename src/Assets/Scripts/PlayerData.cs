@@ -2262,6 +2262,15 @@ public class PlayerData : CSingleton< PlayerData >
     /// </summary>
     public ObscuredBool LoginFlag = false;
 
+    /// <summary>
+    /// 접속 보상 시간
+    /// </summary>
+    public CodeStage.AntiCheat.ObscuredTypes.ObscuredInt LoginReward
+    {
+        get { return ObscuredPrefs.GetInt("LoginReward"); }
+        set { ObscuredPrefs.SetInt("LoginReward", value); }
+    }
+
     CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat _Bufftime2 = 0f;
 
     public CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat Bufftime2

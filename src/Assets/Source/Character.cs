@@ -4,6 +4,9 @@ using UnityEngine;
 
 public struct Character
 {
+    // HomeTeam.ALLOFF 번호
+    public enum Eff { DIE = 0, HEAL_IDLE = 1, ATTACK_IDLE = 2 }
+
     private ObscuredString m_Job;
     private ObscuredInt m_Lv;
     private Dictionary<string, Sprite> m_Parts;

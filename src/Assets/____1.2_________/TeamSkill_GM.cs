@@ -81,7 +81,7 @@ public class TeamSkillGM : MonoBehaviour
     {
 
         Enemy.Instance.EnemySpotlight(true);
-        Enemy.Instance.EnemyHit(0, true);
+        Enemy.Instance.EnemyHit(0, true, false, false);
         MemoryPool.Instance.CallCoinEffect("T");
 
         Time.timeScale = 0.001f;

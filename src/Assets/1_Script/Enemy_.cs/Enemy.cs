@@ -1332,7 +1332,7 @@ public class Enemy : MonoBehaviour
 			if (temp == 1 && CSingleton<PlayerData>.Instance.m_StoyOneView < CSingleton<PlayerData>.Instance.BestStage && CSingleton<PlayerData>.Instance.BestStage >= 50)
 			{
 				CSingleton<PlayerData>.Instance.m_StoyOneView = CSingleton<PlayerData>.Instance.BestStage;
-				IdleGameManager.Instance.OpenStorySynop("trial_" + ((CSingleton<PlayerData>.Instance.BestStage - 1) / 10));
+				IdleGameManager.Instance.OpenStorySynop("trial_" + ((CSingleton<PlayerData>.Instance.BestStage - 1) / 10), null);
 			}
 		}
 	}
@@ -1486,10 +1486,10 @@ public class Enemy : MonoBehaviour
 		doctor.Revival(false);
 
 		//스킬 업적 초기화
-		knight.ALLOFF();
-		archer.ALLOFF();
+		knight.ALLOFF(0);
+		archer.ALLOFF(0);
 		wizard.ALLOFF(2);
-		assassin.ALLOFF();
+		assassin.ALLOFF(0);
 		doctor.ALLOFF(1);
 
 		EDataSetting();

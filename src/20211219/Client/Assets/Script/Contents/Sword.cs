@@ -338,7 +338,7 @@ public class Sword : MonoBehaviour
 			if (NextLv == 1)
 				m_TakeSword = TipGm.Instance.CallTakeSword;
 			ExecRelicInit(type);
-			m_Effect.Effect_Sword(type, NextLv);
+			m_Effect.Effect_Sword(type, NextLv, true);
 			if (NextLv == CSingleton<DataManager>.Instance.m_SwordMaxLv)
 			{
 				SwordWindow.SetActive(false);
@@ -512,31 +512,31 @@ public class Sword : MonoBehaviour
 		{
 			case "K":
 				{
-					m_KCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.KSwordLV);
+					m_KCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.KSwordLV, false);
 					m_SwordWindow.Set_K();
 				}
 				break;
 			case "S":
 				{
-					m_SCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.SSwordLV);
+					m_SCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.SSwordLV, false);
 					m_SwordWindow.Set_S();
 				}
 				break;
 			case "A":
 				{
-					m_ACharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.ASwordLV);
+					m_ACharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.ASwordLV, false);
 					m_SwordWindow.Set_A();
 				}
 				break;
 			case "W":
 				{
-					m_WCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.WSwordLV);
+					m_WCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.WSwordLV, false);
 					m_SwordWindow.Set_W();
 				}
 				break;
 			case "D":
 				{
-					m_DCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.DSwordLV);
+					m_DCharChange.ReplaceSword(type, CSingleton<PlayerData>.Instance.DSwordLV, false);
 					m_SwordWindow.Set_D();
 				}
 				break;

@@ -1,0 +1,32 @@
+// Stand-in for CodeStage Anti-Cheat Toolkit's ObscuredPrefs: saved values go unencrypted through UnityEngine.PlayerPrefs;
+// doubles are kept as round-trip strings and bools as 0/1 ints.
+using System.Globalization;
+using UnityEngine;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    public static class ObscuredPrefs
+    {
+        public static void SetInt(string key, int value) => PlayerPrefs.SetInt(key, value);
+        public static int GetInt(string key, int defaultValue = 0) => PlayerPrefs.GetInt(key, defaultValue);
+
+        public static void SetFloat(string key, float value) => PlayerPrefs.SetFloat(key, value);
+        public static float GetFloat(string key, float defaultValue = 0f) => PlayerPrefs.GetFloat(key, defaultValue);
+
+        public static void SetDouble(string key, double value) => PlayerPrefs.SetString(key, value.ToString("R", CultureInfo.InvariantCulture));
+        public static double GetDouble(string key, double defaultValue = 0d)
+        {
+            return double.TryParse(PlayerPrefs.GetString(key, ""), NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : defaultValue;
+        }
+
+        public static void SetBool(string key, bool value) => PlayerPrefs.SetInt(key, value ? 1 : 0);
+        public static bool GetBool(string key, bool defaultValue = false) => PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) != 0;
+
+        public static void SetString(string key, string value) => PlayerPrefs.SetString(key, value);
+        public static string GetString(string key, string defaultValue = "") => PlayerPrefs.GetString(key, defaultValue);
+
+        public static bool HasKey(string key) => PlayerPrefs.HasKey(key);
+        public static void DeleteKey(string key) => PlayerPrefs.DeleteKey(key);
+        public static void Save() => PlayerPrefs.Save();
+    }
+}
