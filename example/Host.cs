@@ -67,6 +67,7 @@ public static class Host
     {
         if (!registered)
         {
+            GC.KeepAlive(typeof(TempSceneManager).Assembly); // the game's assembly, where the scenes' types are looked up
             Engine.RegisterScene("TempScene", TempScene);
             Engine.RegisterScene("MainScene", MainScene);
             for (int i = 0; i < Prefabs.GetLength(0); i++) Engine.RegisterPrefab(Prefabs[i, 0], Prefabs[i, 1]);
