@@ -402,7 +402,7 @@ namespace UnityEngine
                             try { Assembly.Load(r); } catch (Exception) { }
                     Type[] types;
                     try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-                    found ??= types.FirstOrDefault(t => t != null && (t.FullName == name || t.Name == name));
+                    found ??= types.FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t) && (t.FullName == name || t.Name == name));
                 }
             return s_Types[name] = found ?? throw new ArgumentException("No type named " + name + " is loaded.");
         }
