@@ -12,9 +12,9 @@ public static class Host
     static readonly string[] MainScene =
     {
         "IdleGameManager", "AppState", "Enemy", "Menu", "MemoryPool", "Item", "Shop", "Sword", "Pet", "Relic",
-        "TeamSkillGM", "Tutorial", "TipGm", "Notice", "PetTopTap", "ServerBrigde", "GrowUpPack23", "CharChange",
+        "TeamSkillGM", "Tutorial", "TipGm", "Notice", "PetTopTap", "ServerBrigde", "GrowUpPack23",
         "BangchiGM", "TournamentManager", "PackageManager", "FreeCheck", "CameraShake", "PoolManager", "CpopupManager",
-        "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Rebirth",
+        "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Rebirth", "Weapon",
     };
 
     // Prefab path -> the root component the code uses from it.
@@ -60,6 +60,61 @@ public static class Host
         { "Prefab/Main/Tournament/TeamRank/team_rank", "TournamentTeamRankByGroupManager" },
     };
 
+    // Prefabs whose root is saved inactive: shown later, their OnEnable reads what the code sets up after adding them.
+    static readonly string[] InactivePrefabs = { "Prefab/Main/Shop/ShopADPopup" };
+
+    // Scene arrays with fewer elements than the engine's default: "Component.field" -> length.
+    static readonly (string, int)[] ArrayLengths = { ("SwordItem.Label_cnt", 4), ("SwordItem.m_IngredientImg", 4),
+        ("SwordWindow.Label_cnt", 4), ("SwordWindow.m_IngreImg", 4), ("SwordWindow.m_SmallIcons", 5),
+        ("ResellRelic.Item", 20), ("DeleteRelic.Item", 20), ("LegendRelicManager.m_CellObj", 5),
+        ("AccessoryEnchantManager.m_SelectedRingImage", 4), ("AccessoryEnchantManager.m_CatalystCntLabels", 4),
+        ("AccessoryEnchantManager.m_CatalystBlockObj", 4),
+        ("LanguageManager.m_BackImgs", 15) };
+
+    // Game components each window holds its own of, not the scene's one.
+    static readonly string[] OwnedTypes = { "CUIListView", "CharChange" };
+
+    // The relic numbers of the resell window's slots (ResellRelic.Item[i], in its Btn_1..Btn_20 order).
+    static readonly int[] ResellSlots = { 3, 11, 7, 17, 18, 19, 20, 21, 16, 22, 23, 12, 9, 15, 10, 13, 14, 24, 25, 26 };
+
+    // Values the scenes hold in serialized fields: "DeclaringType.field" -> value for the component being wired.
+    static readonly (string, Func<Component, object>)[] FieldValues =
+    {
+        ("ReSellItem.Num", c => (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)ResellSlots[Slot(c)]),
+        ("ReSellItem._num", c => (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)(Slot(c) + 1)),
+        ("ResellRelic.DeleteRelic", c => Window<DeleteRelic>(c, "DeleteRelic")),
+        ("Enemy.Pet", c => ScenePet()),
+        ("HomeTeam.Pet", c => ScenePet()),
+        ("Knight.Lock", c => Group(c, "PetLock", 2)), ("Assassin.Lock", c => Group(c, "PetLock", 2)),
+        ("Archer.Lock", c => Group(c, "PetLock", 2)), ("Wizard.Lock", c => Group(c, "PetLock", 2)),
+        ("Doctor.Lock", c => Group(c, "PetLock", 2)),
+    };
+
+    static int Slot(Component c) => int.Parse(c.gameObject.name.Substring("Item".Length));
+
+    // The heroes' pets: the scene's Pet root, which may not be made yet.
+    static GameObject ScenePet() => (UnityEngine.Object.FindObjectOfType<Pet>() ?? new GameObject("Pet").AddComponent<Pet>()).gameObject;
+
+    // A window under `owner`, saved inactive, carrying its component T.
+    static GameObject Window<T>(Component owner, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(owner.transform, false);
+        go.SetActive(false);
+        go.AddComponent<T>();
+        return go;
+    }
+
+    // Objects sharing a parent under `owner` (the code reaches that parent): `n` children of a child `name`.
+    static GameObject[] Group(Component owner, string name, int n)
+    {
+        var parent = new GameObject(name);
+        parent.transform.SetParent(owner.transform, false);
+        var items = new GameObject[n];
+        for (int i = 0; i < n; i++) (items[i] = new GameObject(name + i)).transform.SetParent(parent.transform, false);
+        return items;
+    }
+
     static bool registered;
 
     // Starts the game as Unity would: TempScene loads the data and the user, then moves on to MainScene.
@@ -71,6 +126,10 @@ public static class Host
             Engine.RegisterScene("TempScene", TempScene);
             Engine.RegisterScene("MainScene", MainScene);
             for (int i = 0; i < Prefabs.GetLength(0); i++) Engine.RegisterPrefab(Prefabs[i, 0], Prefabs[i, 1]);
+            Engine.InactivePrefabs.UnionWith(InactivePrefabs);
+            foreach ((string field, int length) in ArrayLengths) Engine.ArrayLengths[field] = length;
+            Engine.OwnedTypes.UnionWith(OwnedTypes);
+            foreach ((string field, Func<Component, object> value) in FieldValues) Engine.FieldValues[field] = value;
             registered = true;
         }
         Engine.Reset();

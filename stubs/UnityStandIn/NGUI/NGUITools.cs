@@ -44,5 +44,6 @@ public static class NGUIText
 
 public static class Localization
 {
-    public static string language { get; set; } = "English";
+    // Kept in PlayerPrefs, so the language chosen holds at the next start (nothing in the game sets it again there).
+    public static string language { get => PlayerPrefs.GetString("Language", "English"); set => PlayerPrefs.SetString("Language", value); }
 }

@@ -13,6 +13,12 @@ namespace UnityEngine
     {
         public static float FrameStep = 0.05f;
         public static int DefaultArrayLength = 30;
+        // Arrays the scenes hold with fewer elements: "Type.field" -> length (the host names them).
+        public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        // Game components each owner holds its own of (a list view), not the scene's one (the host names them).
+        public static readonly HashSet<string> OwnedTypes = new HashSet<string>();
+        // Values the scenes hold in serialized fields: "DeclaringType.field" -> value for the component being wired.
+        public static readonly Dictionary<string, Func<Component, object>> FieldValues = new Dictionary<string, Func<Component, object>>();
         static string s_PrefsFolder;
         public static string PrefsFolder
         {
@@ -42,6 +48,8 @@ namespace UnityEngine
         public static void RegisterScene(string name, params string[] rootComponentTypeNames) => s_Scenes[name] = rootComponentTypeNames;
         public static void RegisterPrefab(string path, Type componentType) => s_Prefabs[path] = componentType;
         public static void RegisterPrefab(string path, string componentTypeName) => s_Prefabs[path] = componentTypeName;
+        // A prefab saved with its root inactive: instances stay inactive (no Awake/OnEnable) until something shows them.
+        public static readonly HashSet<string> InactivePrefabs = new HashSet<string>();
         internal static Type PrefabType(string path) =>
             !s_Prefabs.TryGetValue(path, out object t) ? null : t as Type ?? FindType((string)t);
 
@@ -158,13 +166,15 @@ namespace UnityEngine
         {
             if (!(c is Behaviour b) || c.m_Destroyed) return;
             if (!b.m_Awoken) { b.m_Awoken = true; if (b is MonoBehaviour mb) Send(mb, "Awake"); }
+            b.m_PendingEnable = false;
             if (b.m_Enabled && b is MonoBehaviour m && !m.m_Destroyed && m.gameObject.activeInHierarchy) Send(m, "OnEnable");
         }
 
         static void Deactivate(Component c)
         {
             if (!(c is MonoBehaviour mb)) return;
-            if (mb.m_Awoken && mb.m_Enabled) Send(mb, "OnDisable");
+            if (mb.m_Awoken && mb.m_Enabled && !mb.m_PendingEnable) Send(mb, "OnDisable");
+            mb.m_PendingEnable = false;
             StopCoroutines(mb, co => true);
         }
 
@@ -282,12 +292,13 @@ namespace UnityEngine
                 foreach (FieldInfo f in SerializedFields(type))
                 {
                     if (f.DeclaringType.Assembly == typeof(Engine).Assembly) continue;   // the stand-ins' own fields stay as written
+                    if (FieldValues.TryGetValue(f.DeclaringType.Name + "." + f.Name, out Func<Component, object> fv)) { f.SetValue(c, fv(c)); continue; }
                     Type ft = f.FieldType;
                     object value = f.GetValue(c);
                     if (ft.IsArray && Wirable(ft.GetElementType()))
                     {
                         var arr = (Array)value;
-                        if (arr == null || arr.Length == 0) arr = Array.CreateInstance(ft.GetElementType(), DefaultArrayLength);
+                        if (arr == null || arr.Length == 0) arr = Array.CreateInstance(ft.GetElementType(), ArrayLengths.TryGetValue(type.Name + "." + f.Name, out int n) ? n : DefaultArrayLength);
                         for (int i = 0; i < arr.Length; i++)
                             if (arr.GetValue(i) == null) arr.SetValue(MakeFor(c, f.Name + i, ft.GetElementType()), i);
                         f.SetValue(c, arr);
@@ -308,16 +319,27 @@ namespace UnityEngine
 
         static object MakeFor(Component owner, string name, Type type)
         {
-            if (IsGameType(type))
+            if (IsGameType(type) && !OwnedTypes.Contains(type.Name))
             {
                 Object live = FindLive(type, true);
                 return live ?? new GameObject(type.Name) { m_Placeholder = true }.AddComponent(type);
             }
             if (s_Wiring.Contains(type)) return null;
-            var go = new GameObject(name) { m_Placeholder = true };
+            var go = new GameObject(name) { m_Placeholder = true, m_Blank = true };
             go.transform.SetParent(owner.transform, false);
             if (type == typeof(GameObject)) return go;
             return go.AddComponent(type);
+        }
+
+        // A placeholder asked for a component it lacks. A blank standing for a scene object answers with the
+        // scene's one (a game component on a root object, as a field of that type gets) unless each owner holds
+        // its own (OwnedTypes); otherwise the component is added.
+        internal static Component AnswerFor(GameObject go, Type type)
+        {
+            if (go.m_Blank && IsGameType(type) && !OwnedTypes.Contains(type.Name))
+                foreach (Component c in s_Components)
+                    if (type.IsInstanceOfType(c) && !c.m_Destroyed && c.transform.m_Parent == null && c.gameObject.InScene) return c;
+            return AddComponent(go, type);
         }
 
         // ---- Instantiate ----
@@ -372,19 +394,31 @@ namespace UnityEngine
             if (Camera.main == null) new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
             // As Unity: every object of the scene exists and is wired before the first Awake. A root whose type
             // already lives (made by the wiring of an earlier root, or kept by DontDestroyOnLoad) is not made twice.
+            var sceneRoots = new List<GameObject>();
             s_Loading = true;
             try
             {
                 foreach (string typeName in roots)
                 {
                     Type t = FindType(typeName);
-                    if (FindLive(t, true) == null) new GameObject(t.Name) { m_Placeholder = true }.AddComponent(t);
+                    if (FindLive(t, true) != null) continue;
+                    var go = new GameObject(t.Name) { m_Placeholder = true };
+                    sceneRoots.Add(go);
+                    go.AddComponent(t);
                 }
             }
             finally { s_Loading = false; }
-            foreach (Component c in s_Deferred.ToArray())
-                if (c is Behaviour b && !b.m_Awoken && c.gameObject.activeInHierarchy) Activate(c);
+            // Awake for all first (what the roots refer to before the roots, these in their listed order), then OnEnable.
+            List<Behaviour> order = s_Deferred.OfType<Behaviour>().OrderBy(b => sceneRoots.Contains(b.gameObject) ? 1 : 0).ToList();
             s_Deferred.Clear();
+            foreach (Behaviour b in order)
+                if (!b.m_Awoken && !b.m_Destroyed && b.gameObject.activeInHierarchy)
+                {
+                    b.m_Awoken = b.m_PendingEnable = true;
+                    if (b is MonoBehaviour mb) Send(mb, "Awake");
+                }
+            foreach (Behaviour b in order)
+                if (b.m_PendingEnable && !b.m_Destroyed && b.gameObject.activeInHierarchy) Activate(b);
             if (op != null) { op.progress = 1f; op.isDone = true; }
         }
 

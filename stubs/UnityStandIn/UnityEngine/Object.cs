@@ -69,6 +69,7 @@ namespace UnityEngine
         internal bool m_Prefab;       // a Resources.Load placeholder root: not in the scene
         internal bool m_Placeholder;  // stands for scene/prefab content (or is a clone of it): GetComponent<T> adds a missing T
         internal bool m_KeepOnLoad;
+        internal bool m_Blank;        // a blank the wiring made for a scene object (a field's or a child's)
         Transform m_Transform;
 
         public GameObject() : this("New Game Object") { }
@@ -109,7 +110,7 @@ namespace UnityEngine
         {
             foreach (Component c in m_Components)
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
-            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return AddComponent(type);
+            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Engine.AnswerFor(this, type);
             return null;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
@@ -169,7 +170,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         internal bool m_Enabled = true;
-        internal bool m_Awoken, m_Started;
+        internal bool m_Awoken, m_Started, m_PendingEnable;   // pending: awoken by a scene load, OnEnable to come
         public bool enabled
         {
             get => m_Enabled;

@@ -39,7 +39,7 @@ namespace UnityEngine
             }
             if (type == null || type == typeof(Object) || type == typeof(GameObject))
             {
-                var prefab = new GameObject(name) { m_Prefab = true, m_Placeholder = true };
+                var prefab = new GameObject(name) { m_Prefab = true, m_Placeholder = true, m_ActiveSelf = !Engine.InactivePrefabs.Contains(path) };
                 Type root = Engine.PrefabType(path);
                 if (root != null) prefab.AddComponent(root);
                 return prefab;

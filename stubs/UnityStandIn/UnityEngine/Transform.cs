@@ -31,7 +31,7 @@ namespace UnityEngine
         {
             // A placeholder stands for scene or prefab content: it grows the blank children the code reaches for.
             while (gameObject.m_Placeholder && m_Children.Count <= index)
-                new GameObject("Child" + m_Children.Count) { m_Placeholder = true }.transform.SetParent(this, false);
+                new GameObject("Child" + m_Children.Count) { m_Placeholder = true, m_Blank = true }.transform.SetParent(this, false);
             return m_Children[index];
         }
         public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
