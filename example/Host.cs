@@ -15,6 +15,9 @@ public static class Host
         "TeamSkillGM", "Tutorial", "TipGm", "Notice", "PetTopTap", "ServerBrigde", "GrowUpPack23",
         "BangchiGM", "TournamentManager", "PackageManager", "FreeCheck", "CameraShake", "PoolManager", "CpopupManager",
         "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Rebirth", "Weapon",
+        "CostumeArmorManager", "CostumeSwordManager", "CostumeDetailManager",
+        "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove",
+        "CharacterInfoManager", "Detail", "DetailUpgrade", "DetailPet", "ShopDetailManager",
     };
 
     // Prefab path -> the root component the code uses from it.
@@ -65,14 +68,24 @@ public static class Host
 
     // Scene arrays with fewer elements than the engine's default: "Component.field" -> length.
     static readonly (string, int)[] ArrayLengths = { ("SwordItem.Label_cnt", 4), ("SwordItem.m_IngredientImg", 4),
-        ("SwordWindow.Label_cnt", 4), ("SwordWindow.m_IngreImg", 4), ("SwordWindow.m_SmallIcons", 5),
+        ("SwordWindow.Label_cnt", 4), ("SwordWindow.m_IngreImg", 4), ("SwordWindow.m_SmallIcons", 5), ("CostumeDetailManager.m_Sprites", 5),
         ("ResellRelic.Item", 20), ("DeleteRelic.Item", 20), ("LegendRelicManager.m_CellObj", 5),
         ("AccessoryEnchantManager.m_SelectedRingImage", 4), ("AccessoryEnchantManager.m_CatalystCntLabels", 4),
-        ("AccessoryEnchantManager.m_CatalystBlockObj", 4),
-        ("LanguageManager.m_BackImgs", 15) };
+        ("AccessoryEnchantManager.m_CatalystBlockObj", 4), ("MaterialManager.m_CommentLabel", 3),
+        ("LanguageManager.m_BackImgs", 15), ("Promise.m_GreenV", 3),
+        ("CharacterCareerManager.m_LevelLabels", 5) };
+
+    // Scene objects saved inactive under a root (the character window's tabs, shown by their toggles): "Root/Component".
+    static readonly string[] SceneChildren = { "CharacterInfoManager/CharacterCareerManager",
+        "CharacterInfoManager/CharacterCollectManager", "CharacterInfoManager/CharacterEquipManager" };
 
     // Game components each window holds its own of, not the scene's one.
     static readonly string[] OwnedTypes = { "CUIListView", "CharChange" };
+
+    // Scene objects saved hidden until the code shows them (the tutorial's tips): "Component.field".
+    static readonly string[] HiddenFields = ("TipGm.Take1_1 TipGm.Take1_5 TipGm.Take1_8 TipGm.Take2 TipGm.Take3 TipGm.Take4 TipGm.Take5 " +
+        "TipGm._TakeArmor TipGm._TakeSword TipGm.Take12 TipGm.Take81 TipGm.Take101 TipGm.TakeSpecial TipGm.TakeIngredient " +
+        "TipGm.m_TakeFail TipGm.m_TakeAcc Menu.NoDia").Split(' ');
 
     // The relic numbers of the resell window's slots (ResellRelic.Item[i], in its Btn_1..Btn_20 order).
     static readonly int[] ResellSlots = { 3, 11, 7, 17, 18, 19, 20, 21, 16, 22, 23, 12, 9, 15, 10, 13, 14, 24, 25, 26 };
@@ -85,9 +98,11 @@ public static class Host
         ("ResellRelic.DeleteRelic", c => Window<DeleteRelic>(c, "DeleteRelic")),
         ("Enemy.Pet", c => ScenePet()),
         ("HomeTeam.Pet", c => ScenePet()),
-        ("Knight.Lock", c => Group(c, "PetLock", 2)), ("Assassin.Lock", c => Group(c, "PetLock", 2)),
-        ("Archer.Lock", c => Group(c, "PetLock", 2)), ("Wizard.Lock", c => Group(c, "PetLock", 2)),
-        ("Doctor.Lock", c => Group(c, "PetLock", 2)),
+        ("HomeTeam.Lock", c => Group(c, "PetLock", 2)),
+        ("HomeTeam.UpLock", c => { GameObject[] marks = Group(c, "UpLock", 2); marks[0].SetActive(false); return marks[0].transform.parent.gameObject; }),
+        ("BGMove.m_MakSa", c => Sprites(3)), ("BGMove.IMG", c => Sprites(30)), ("BGMove.TIMG", c => Sprites(3)),
+        ("GrowUpPack23.GrowUpWindow", c => Window<GrowUpWindow>(c, "GrowUpWindow")),
+        ("Menu.Dungeon", c => Window<DungeonManager>(c, "Dungeon")),
     };
 
     static int Slot(Component c) => int.Parse(c.gameObject.name.Substring("Item".Length));
@@ -95,12 +110,19 @@ public static class Host
     // The heroes' pets: the scene's Pet root, which may not be made yet.
     static GameObject ScenePet() => (UnityEngine.Object.FindObjectOfType<Pet>() ?? new GameObject("Pet").AddComponent<Pet>()).gameObject;
 
-    // A window under `owner`, saved inactive, carrying its component T.
-    static GameObject Window<T>(Component owner, string name) where T : Component
+    // A blank child of `owner`, saved inactive.
+    static GameObject Hidden(Component owner, string name)
     {
         var go = new GameObject(name);
         go.transform.SetParent(owner.transform, false);
         go.SetActive(false);
+        return go;
+    }
+
+    // A window under `owner`, saved inactive, carrying its component T.
+    static GameObject Window<T>(Component owner, string name) where T : Component
+    {
+        GameObject go = Hidden(owner, name);
         go.AddComponent<T>();
         return go;
     }
@@ -114,6 +136,9 @@ public static class Host
         for (int i = 0; i < n; i++) (items[i] = new GameObject(name + i)).transform.SetParent(parent.transform, false);
         return items;
     }
+
+    // The art a sprite array holds (sprites are blank here).
+    static Sprite[] Sprites(int n) => Enumerable.Range(0, n).Select(i => new Sprite()).ToArray();
 
     static bool registered;
 
@@ -129,12 +154,15 @@ public static class Host
             Engine.InactivePrefabs.UnionWith(InactivePrefabs);
             foreach ((string field, int length) in ArrayLengths) Engine.ArrayLengths[field] = length;
             Engine.OwnedTypes.UnionWith(OwnedTypes);
+            foreach (string field in HiddenFields) Engine.FieldValues[field] = c => Hidden(c, field.Substring(field.IndexOf('.') + 1));
             foreach ((string field, Func<Component, object> value) in FieldValues) Engine.FieldValues[field] = value;
             registered = true;
         }
         Engine.Reset();
         Engine.LoadFirstScene("TempScene");
         for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
+        foreach (string path in SceneChildren)
+            Hidden(Find(path.Split('/')[0]), path.Split('/')[1]).AddComponent(typeof(TempSceneManager).Assembly.GetType(path.Split('/')[1]));
         Engine.Run(1f);
     }
 

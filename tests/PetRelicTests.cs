@@ -1,76 +1,285 @@
-using System;
 using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+// Issue 13, jobs D1-D6: pets, pet skins, pet toggles, relics, ancient and legend relics.
 public class PetRelicTests : GameTest
 {
-    readonly ITestOutputHelper o;
-    public PetRelicTests(ITestOutputHelper o) { this.o = o; }
-    int n;
-    void Step(string what) { o.WriteLine(what + " exc+" + (Engine.ExceptionCount - n) + (Engine.ExceptionCount > n ? " " + Engine.LastException : "")); n = Engine.ExceptionCount; }
+    static CPopup Popup() => Engine.AllComponents().OfType<CPopup>().FirstOrDefault(p => p._isActive);
+    static void Press(string button) => Tap("CPopup#" + Engine.AllComponents().OfType<CPopup>().ToList().IndexOf(Popup()) + "." + button);
+    static void Yes() => Press("OnClickYesBtn");
+    static string Show(string target) => Host.Show(target);
 
-    static void Yes() => Tap("CPopup#" + Engine.AllComponents().OfType<CPopup>().ToList().FindIndex(p => p._isActive) + ".OnClickYesBtn");
+    // D1: PuchaseGM.Pet_1 -> OK upgrades the knight's pet for dia; not enough dia or level 15 spends nothing.
     [Fact]
-    public void ExploreD2()
+    public void PetUpgradeWithDia()
     {
-        n = Engine.ExceptionCount;
-        Player.SetDia(5000); Player.KPet = 1; Player.SPet = 1; Player.APet = 1; Player.WPet = 1; Player.DPet = 1;
-        Tap("IdleGameManager.OpenPetShop"); Step("open");
-        o.WriteLine("cells " + Engine.AllComponents().Count(c => c is PetShopCellManager));
-        Tap("PetShopCellManager#1.OnClickBuyBtn"); Step("buy");
-        Yes(); Step("yes");
-        o.WriteLine("dia " + Player.Dia + " eq " + Player.EquipedPet + " " + PlayerPrefs.GetString("PetShop"));
-        Tap("PetShopCellManager#2.OnClickDetailBtn"); Step("detail");
-        o.WriteLine(Host.Show("PetShopDetailManager.m_TitleLabel"));
+        int errors = Engine.ExceptionCount;
+        Player.Dia = 5000;
+        Tap("PuchaseGM.Pet_1");
+        Tap("PuchaseGM.Btn_PurchaseOK");
+        Assert.Equal(1, (int)Player.KPet);
+        Assert.Equal(4900, (int)Player.Dia);
+        Assert.Equal("LV.1", Show("Pet.Klv"));
+        Assert.Equal(1, ObscuredPrefs.GetInt("KPet"));
+        Assert.Equal(errors, Engine.ExceptionCount);
+
+        Player.Dia = 150;                       // level 2 costs 200
+        Tap("PuchaseGM.Pet_1");
+        Tap("PuchaseGM.Btn_PurchaseOK");
+        Assert.Equal(1, (int)Player.KPet);
+        Assert.Equal(150, (int)Player.Dia);
+        Assert.Equal("active", Show("Menu.NoDia"));
+
+        Player.KPet = 15;                       // the cap
+        Player.Dia = 5000;
+        Tap("PuchaseGM.Pet_1");
+        Tap("PuchaseGM.Btn_PurchaseOK");
+        Assert.Equal(15, (int)Player.KPet);
+        Assert.Equal(5000, (int)Player.Dia);
+        Assert.Equal("LV.15", Show("Pet.Klv"));
     }
+
+    // D1: reaching stage 151 frees the knight's pet; Pet.KpetUpgrade2 takes it without dia (only past stage 80).
     [Fact]
-    public void ExploreD4()
+    public void FreePetAtStageMilestone()
     {
-        n = Engine.ExceptionCount;
-        Player.SetDia(5000); Player.Key = 100000;
-        Tap("ResellRelic.Btn_1"); Step("btn1");
-        Tap("ResellRelic.RelicUpgarde"); Step("upg");
-        o.WriteLine("key " + Player.Key + " r3 " + Player.Relic3 + " dia " + Player.Dia);
-        Tap("ResellRelic.RelicUpgarde"); Step("upg2");
-        o.WriteLine("key " + Player.Key + " r3 " + Player.Relic3 + " dia " + Player.Dia);
-        Tap("ResellRelic.DeleteRelicOpen"); Step("del");
-        Tap("PuchaseGM.Resell"); Tap("PuchaseGM.Btn_PurchaseOK"); Step("resell");
-        o.WriteLine("key " + Player.Key + " r3 " + Player.Relic3 + " dia " + Player.Dia);
+        Tap("Pet.KpetUpgrade2");
+        Assert.Equal(0, (int)Player.KPet);      // best stage below 81
+
+        Player.Stage = 151;
+        Player.BestStage = 151;
+        PlayerPrefs.Save();
+        Reboot();
+        Engine.Run(2f);
+        int errors = Engine.ExceptionCount, dia = Player.Dia;
+        Assert.True(ObscuredPrefs.GetBool("FreeKpetGet"));
+        Tap("Pet.KpetUpgrade2");
+        Assert.Equal(1, (int)Player.KPet);
+        Assert.Equal(dia, (int)Player.Dia);
+        Assert.True(Player.AutoFlagK);
+        Assert.Equal(errors, Engine.ExceptionCount);
     }
+
+    // D2: the pet shop opens once all five pets are owned; a skin costs 2000 dia, is equipped and saved; preview.
     [Fact]
-    public void ExploreD5D6()
+    public void PetSkinBuyEquipPreview()
     {
-        n = Engine.ExceptionCount;
-        Player.SetDia(50000); Player.Key = 100000; Player.BestStage = 2500;
-        Tap("IdleGameManager.OnClickAncientRelic"); Step("anc");
-        Tap("AncientRelicCellManager#0.OnClickBuyBtn"); Yes(); Step("ancbuy");
-        o.WriteLine("dia " + Player.Dia + " " + string.Join(",", DataManager.Instance.m_AncientLvList));
-        Tap("IdleGameManager.OnClickLegendRelic"); Step("leg");
-        Tap("LegendRelicManager.OnClickKeyBtn"); Step("legkey");
-        Tap("LegendRelicManager.OnClickDiaBtn"); Yes(); Step("legdia");
-        o.WriteLine("dia " + Player.Dia + " key " + Player.Key + " " + string.Join(",", DataManager.Instance.m_LegendLvList) + " / " + string.Join(",", DataManager.Instance.m_LegendDiaLvList));
+        Tap("IdleGameManager.OpenPetShop");
+        Assert.Equal(StringManager.Instance.GetString("str_pet_shop_open"), Popup()._msg.text);
+        Press("OnClickOkBtn");
+
+        Player.KPet = Player.SPet = Player.APet = Player.WPet = Player.DPet = 1;
+        Player.Dia = 5000;
+        int errors = Engine.ExceptionCount;
+        Tap("IdleGameManager.OpenPetShop");
+        Tap("PetShopCellManager#1.OnClickBuyBtn");
+        Yes();
+        Assert.Equal(3000, (int)Player.Dia);
+        Assert.Equal(1, (int)Player.EquipedPet);
+        Assert.StartsWith("1,1,0", ObscuredPrefs.GetString("PetShop"));
+        Assert.Equal(StringManager.Instance.GetString("str_already_use"), Show("PetShopCellManager#1.m_TextState"));
+
+        Tap("PetShopCellManager#0.OnClickBuyBtn");   // owned: equipped at once, nothing spent
+        Assert.Equal(0, (int)Player.EquipedPet);
+        Assert.Equal(3000, (int)Player.Dia);
+
+        Player.Dia = 1999;                            // not enough dia
+        Tap("PetShopCellManager#3.OnClickBuyBtn");
+        Yes();
+        Assert.Equal(1999, (int)Player.Dia);
+        Assert.Equal(0, (int)DataManager.Instance.m_PetShopList[3]);
+        Assert.Equal(StringManager.Instance.GetString("str_dungeon_trialtop_dia_shortage"), Popup()._msg.text);
+
+        Tap("PetShopCellManager#2.OnClickDetailBtn");
+        Assert.Equal("Ghost Pets", Show("PetShopDetailManager.m_TitleLabel"));
+        Assert.Equal("petskin02_K_1", ((PetShopDetailManager)Host.Find("PetShopDetailManager")).m_KPetSprite.spriteName);
+        Assert.Equal(errors, Engine.ExceptionCount);
     }
+
+    // D3: pet auto-skill and counter buttons switch all five heroes' flags, saved over a restart; no pet at 15: counter off.
     [Fact]
-    public void ExploreD1()
+    public void PetAutoAndCounterToggles()
     {
-        n = Engine.ExceptionCount;
-        o.WriteLine("pets " + Engine.AllComponents().Count(c => c is Pet));
-        Player.Stage = 151; Player.BestStage = 151; PlayerPrefs.Save();
-        Reboot(); n = Engine.ExceptionCount; Engine.Run(3f); Step("reboot");
-        o.WriteLine("pets " + Engine.AllComponents().Count(c => c is Pet) + " stage " + Player.Stage + " free " + CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetBool("FreeKpetGet"));
-        o.WriteLine(Host.Show("Pet.NewIconPet"));
-        int dia = Player.Dia;
-        Tap("Pet.KpetUpgrade2"); Step("up2");
-        o.WriteLine("kpet " + Player.KPet + " dia " + (Player.Dia - dia) + " " + Host.Show("Pet.Klv"));
+        Assert.False(Player.AutoFlagK);         // no pets: both off
+        Assert.False(Player.CounterFlagK);
+        Player.KPet = 15;
+        int errors = Engine.ExceptionCount;
+        Tap("PetTopTap.BtnPetOnOff");
+        Assert.True(Player.AutoFlagK);
+        Assert.True(Player.AutoFlagD);
+        Tap("PetTopTap.BtnPetOnOff");
+        Assert.False(Player.AutoFlagW);
+        Tap("PetTopTap.BtnPetOnOff");
+        Tap("PetTopTap.BtnAttackOnOff");
+        Assert.True(Player.CounterFlagK);
+        Assert.True(Player.CounterFlagW);
+        Assert.True(ObscuredPrefs.GetBool("CounterFlagS"));
+        Assert.Equal(errors, Engine.ExceptionCount);
+        PlayerPrefs.Save();
+        Reboot();
+        Assert.True(Player.AutoFlagS);
+        Assert.True(Player.CounterFlagA);
+
+        Player.KPet = 14;                       // no pet at level 15: the counter is switched off
+        Tap("PetTopTap.NoPet");
+        Assert.False(Player.CounterFlagK);
     }
+
+    // D4: relic 3 bought and levelled with keys, evolved with dia, resold for its keys (fee in dia by relics owned).
     [Fact]
-    public void ExploreD3()
+    public void RelicUpgradeEvolveResell()
     {
-        n = Engine.ExceptionCount;
-        Player.KPet = 1;
-        Host.Toggle("PetTopTap.BtnPetOnOff", "K", false); Step("t1");
-        Host.Toggle("PetTopTap.BtnAttackOnOff", "K", false); Step("t2");
+        Assert.Equal("20", Show("ResellRelic.Label_ResellDia"));   // no relic owned: nothing to resell
+        Assert.Equal("active", Show("ResellRelic.BtnOKLock"));
+        Player.Key = 1000;
+        Player.Dia = 5000;
+        int errors = Engine.ExceptionCount;
+        Tap("ResellRelic.Btn_1");
+        Tap("ResellRelic.RelicUpgarde");       // first relic bought: 50 keys
+        Assert.Equal(1, (int)Player.Relic3);
+        Assert.Equal(950, (double)Player.Key);
+        Assert.Equal("25", Show("ResellRelic.Label_lvupkey"));
+        Tap("ResellRelic.RelicUpgarde");
+        Assert.Equal(2, (int)Player.Relic3);
+        Assert.Equal(925, (double)Player.Key);
+
+        Tap("ResellRelic.DeleteRelicOpen");     // the delete preview: keys back, relic's level
+        Assert.Equal("75", Show("ResellRelic.Label_sellPrice"));
+        Assert.Equal("active", Show("ResellRelic.DeleteRelic"));
+        Assert.Equal("Lv.2", Show("DeleteRelic.Lv"));
+        Assert.Equal("80", Show("ResellRelic.Label_ResellDia"));
+
+        Tap("PuchaseGM.Resell");
+        Tap("PuchaseGM.Btn_PurchaseOK");
+        Assert.Equal(0, (int)Player.Relic3);
+        Assert.Equal(1000, (double)Player.Key);
+        Assert.Equal(4920, (int)Player.Dia);
+        Assert.Equal(errors, Engine.ExceptionCount);
+
+        Player.Relic3 = 30;                     // level 31 is an evolution: 100 dia, no keys
+        Tap("ResellRelic.Btn_1");
+        Tap("ResellRelic.RelicUpgarde");
+        Assert.Equal("100", Show("ResellRelic.m_AskPrice"));
+        Tap("ResellRelic.UpgradeRelic");
+        Assert.Equal(31, (int)Player.Relic3);
+        Assert.Equal(4820, (int)Player.Dia);
+        Assert.Equal(1000, (double)Player.Key);
+        Assert.Equal(errors, Engine.ExceptionCount);
+    }
+
+    // D4 rules: not enough keys or dia spends nothing; max level stops; the resell fee grows with relics owned.
+    [Fact]
+    public void RelicRules()
+    {
+        Player.Relic3 = 2;
+        Player.Key = 10;                        // level 3 costs 35 keys
+        Tap("ResellRelic.Btn_1");
+        Tap("ResellRelic.UpgradeRelic");
+        Assert.Equal(2, (int)Player.Relic3);
+        Assert.Equal(10, (double)Player.Key);
+
+        Player.Relic3 = 61;                     // level 62 is an evolution for 300 dia
+        Player.Dia = 299;
+        Tap("ResellRelic.Btn_1");
+        Tap("ResellRelic.UpgradeRelic");
+        Assert.Equal(61, (int)Player.Relic3);
+        Assert.Equal(299, (int)Player.Dia);
+
+        Player.Relic21 = 15;                    // relic 21's max level
+        Player.Key = 1e9;
+        Tap("ResellRelic.Btn_8");
+        Assert.Equal("MAX", Show("ResellRelic.Label_lvupkey"));
+        Tap("ResellRelic.UpgradeRelic");
+        Assert.Equal(15, (int)Player.Relic21);
+
+        Player.Relic7 = 1;                      // three relics owned: fee 135 dia
+        Tap("ResellRelic.Btn_1");
+        Assert.Equal("135", Show("ResellRelic.Label_ResellDia"));
+        Player.Dia = 134;
+        Tap("ResellRelic.Btn_Resell");
+        Assert.Equal(61, (int)Player.Relic3);
+        Assert.Equal(134, (int)Player.Dia);
+        Player.Dia = 1000;                      // resold after one evolution: its 100 dia back, less the fee
+        Tap("ResellRelic.Btn_Resell");
+        Assert.Equal(0, (int)Player.Relic3);
+        Assert.Equal(1000 - 135 + 100, (int)Player.Dia);
+    }
+
+    // D5: ancient relics open at best stage 1000 and level with dia (price + 100 a level), saved; max level; shortage.
+    [Fact]
+    public void AncientRelicLevels()
+    {
+        Tap("IdleGameManager.OnClickAncientRelic");              // closed below best stage 1000
+        Assert.Contains("1000", Popup()._msg.text);
+        Press("OnClickOkBtn");
+        Player.BestStage = 1000;
+        Player.Dia = 1000;
+        int errors = Engine.ExceptionCount;
+        Tap("IdleGameManager.OnClickAncientRelic");
+        Tap("AncientRelicCellManager#0.OnClickBuyBtn");
+        Yes();
+        Assert.Equal(1, (int)DataManager.Instance.m_AncientLvList[0]);
+        Assert.Equal(800, (int)Player.Dia);
+        Assert.Equal("1,0,0,0,0,0", ObscuredPrefs.GetString("AncientRelic"));
+        Assert.Equal("LV.1", Show("AncientRelicCellManager#0.m_LevelLabel"));
+        Assert.Equal("300", Show("AncientRelicCellManager#0.m_PriceLabel"));
+        Assert.Equal("active", Show("AncientRelicCellManager#1.m_LockObj"));   // needs stage 1200
+
+        Player.Dia = 299;
+        Tap("AncientRelicCellManager#0.OnClickBuyBtn");
+        Yes();
+        Assert.Equal(1, (int)DataManager.Instance.m_AncientLvList[0]);
+        Assert.Equal(299, (int)Player.Dia);
+        Assert.Equal(StringManager.Instance.GetString("str_dungeon_trialtop_dia_shortage"), Popup()._msg.text);
+
+        DataManager.Instance.m_AncientLvList[0] = 25;   // over relic 1's max of 20: shown again, held at 20
+        Host.Find("AncientRelicManager").gameObject.SetActive(false);
+        Tap("IdleGameManager.OnClickAncientRelic");
+        Assert.Equal(20, (int)DataManager.Instance.m_AncientLvList[0]);
+        Assert.Equal("active", Show("AncientRelicCellManager#0.m_MaxObj"));
+        Assert.Equal(errors, Engine.ExceptionCount);
+    }
+
+    // D6: legend relics open at best stage 2000; level with keys (x1.14 a level), enhance with dia, saved; shortages; dia max 99.
+    [Fact]
+    public void LegendRelicKeysAndDia()
+    {
+        Player.BestStage = 2000;
+        Player.Key = 100;
+        Player.Dia = 1000;
+        int errors = Engine.ExceptionCount;
+        Tap("IdleGameManager.OnClickLegendRelic");
+        Tap("LegendRelicManager.OnClickKeyBtn");
+        Assert.Equal(1, (int)DataManager.Instance.m_LegendLvList[0]);
+        Assert.Equal(90, (double)Player.Key);
+        Assert.StartsWith("1,0,0,0,0", ObscuredPrefs.GetString("LegendRelic"));
+        Assert.Equal("Shield of Legends(LV.1)", Show("LegendRelicManager.m_NameLabel"));
+        Tap("LegendRelicManager.OnClickKeyBtn");
+        Assert.Equal(80, (double)Player.Key);   // level 1 -> 2 costs 10 x 1.14^0
+        Assert.Equal("11", Show("LegendRelicManager.m_KeyLabel"));
+
+        Tap("LegendRelicManager.OnClickDiaBtn");
+        Yes();
+        Assert.Equal(1, (int)DataManager.Instance.m_LegendDiaLvList[0]);
+        Assert.Equal(500, (int)Player.Dia);
+        Assert.StartsWith("1,0,0,0,0", ObscuredPrefs.GetString("LegendRelicDiaLv"));
+        Assert.Equal("600", Show("LegendRelicManager.m_DiaLabel"));
+        Assert.Equal(errors, Engine.ExceptionCount);
+
+        Player.Key = 1;                         // not enough keys
+        Tap("LegendRelicManager.OnClickKeyBtn");
+        Assert.Equal(2, (int)DataManager.Instance.m_LegendLvList[0]);
+        Tap("LegendRelicManager.OnClickDiaBtn");   // 500 < 600 dia
+        Assert.Equal(StringManager.Instance.GetString("str_dungeon_trialtop_dia_shortage"), Popup()._msg.text);
+        Assert.Equal(1, (int)DataManager.Instance.m_LegendDiaLvList[0]);
+
+        DataManager.Instance.m_LegendDiaLvList[0] = 99;
+        Player.Dia = 1000000;
+        Tap("LegendRelicManager.OnClickDiaBtn");
+        Yes();
+        Assert.Equal(99, (int)DataManager.Instance.m_LegendDiaLvList[0]);
+        Assert.Equal(1000000, (int)Player.Dia);
     }
 }

@@ -1,38 +1,275 @@
 using System;
-using System.Linq;
+using System.IO;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
-public class StartExplore : GameTest
+// Jobs A1-A8: boot, saving, cloud save, offline reward, language, terms, exit.
+public class StartTests : GameTest
 {
-    readonly ITestOutputHelper o;
-    public StartExplore(ITestOutputHelper o) { this.o = o; }
-    int n;
-    void Step(string what) { o.WriteLine(what + " exc+" + (Engine.ExceptionCount - n) + (Engine.ExceptionCount > n ? " " + Engine.LastException : "")); n = Engine.ExceptionCount; }
-    static GameObject Field(object c, string name) => (GameObject)c.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(c);
+    static IdleGameManager Game => IdleGameManager.Instance;
+    static CPopup Popup => IdleGameManager.Instance.cpopup;
+    static int Now => (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+
+    // The app goes to the background (saving), then starts again.
+    static void PauseAndRestart() { Engine.Pause(true); Reboot(); }
+
+    // A user id of this test's own, so the server's state for it is not shared with other tests.
+    static string NewId() { Player.id = "start-" + Guid.NewGuid().ToString("N"); return Player.id; }
 
     [Fact]
-    public void Explore()
+    public void A1_FirstStartCreatesTheUserAndALaterStartRestoresIt()
     {
-        n = Engine.ExceptionCount;
-        // A8
-        Tap("AppState.GameExitCancle"); Step("cancel");
-        o.WriteLine("exit " + Host.Show("AppState.EXIT"));
-        // A6
-        var lang = LanguageManager.Instance;
-        o.WriteLine("lang " + (lang != null) + " active " + lang?.gameObject.activeSelf + " L " + Localization.language);
-        Tap("LanguageManager.Show"); Step("show");
-        lang.OnClickBtn(new GameObject(((int)SystemLanguage.Korean).ToString())); Engine.Frame(); Step("click");
-        o.WriteLine("popup " + IdleGameManager.Instance.cpopup._isActive + " " + IdleGameManager.Instance.cpopup._msg.text);
-        IdleGameManager.Instance.cpopup.OnClickYesBtn(); Step("yes");
+        Assert.Equal("MainScene", Application.loadedLevelName);
+        Assert.Equal(1, (int)Player.SYSTEM_FLAG);
+        Assert.Equal(1, (int)Player.KPower);
+        Assert.Equal(0d, (double)Player.Gold);
+        Assert.Equal(1, (int)Player.Stage);
+        Assert.True(File.Exists(Path.Combine(Engine.PrefsFolder, "prefs.json")));
+
+        Player.Gold = 777;
+        PauseAndRestart();
+        Assert.Equal("MainScene", Application.loadedLevelName);
+        Assert.Equal(777d, (double)Player.Gold);
+
+        // No save at all: a new user again.
+        File.Delete(Path.Combine(Engine.PrefsFolder, "prefs.json"));
+        Reboot();
+        Assert.Equal("MainScene", Application.loadedLevelName);
+        Assert.Equal(1, (int)Player.SYSTEM_FLAG);
+        Assert.Equal(0d, (double)Player.Gold);
+    }
+
+    [Fact]
+    public void A2_MainSessionStartSetsUpTheScreenAndRunsTheServerChain()
+    {
+        Assert.Equal(0, Engine.ExceptionCount);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("inactive", Host.Show("IdleGameManager.m_PostNewIcon"));   // no unread post
+        Assert.False(string.IsNullOrEmpty(Game.Label_Stage.text));
+
+        // An unread post and a dia month pack bought today: the NEW icon and the pack's first-day 2600 dia.
+        string id = NewId();
+        Server.AddPost(id, 1, 100);
+        Server.AddMonthlyPack(id, true);
+        PauseAndRestart();
+        Assert.Equal("active", Host.Show("IdleGameManager.m_PostNewIcon"));
+        Assert.Equal(2600, (int)Player.Dia);
+        Assert.Contains("29", Host.Show("ServerBrigde.Label_Month2"));
+
+        // The same day again: the pack is not paid twice.
+        PauseAndRestart();
+        Assert.Equal(2600, (int)Player.Dia);
+        Assert.Equal(0, Engine.ExceptionCount);
+
+        // A user the server flags: the game stops at the block popup.
+        Server.BlockUser(NewId());
+        PauseAndRestart();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("active", Host.Show("IdleGameManager.m_BlockPopup"));
+    }
+
+    [Fact]
+    public void A3_GoldStageAndLevelsAreKeptOverPauseAndANewBoot()
+    {
+        Player.Gold = 1000000;
+        Tap("Knight.UP10");
+        Player.Stage = 25;
+        Assert.Equal(11, (int)Player.KPower);
+        double gold = Player.Gold;
+        Assert.True(gold < 1000000);
+
+        PauseAndRestart();
+        Assert.Equal(gold, (double)Player.Gold);
+        Assert.Equal(11, (int)Player.KPower);
+        Assert.Equal(25, (int)Player.Stage);
+        Assert.True(Math.Abs(Player.SavedTime - Now) < 60);   // the pause stamped the save time
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void A4_CloudLoadBringsBackTheCloudSave()
+    {
+        NewId();
+        Player.Gold = 4242; Player.Stage = 33; Player.KPower = 9;
+        bool? saved = null, loaded = null;
+        GPGSManager.Instance.SaveToCloud(ok => saved = ok);
+        Engine.Run(0.5f);
+        Assert.True(saved);
+
+        Player.Gold = 1; Player.Stage = 2; Player.KPower = 3;
+        GPGSManager.Instance.LoadFromServer(ok => loaded = ok);
+        Engine.Run(0.5f);
+        Assert.True(loaded);
+        Assert.Equal(4242d, (double)Player.Gold);
+        Assert.Equal(33, (int)Player.Stage);
+        Assert.Equal(9, (int)Player.KPower);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void A4_CloudLoadWithNothingSavedAnswersFalseAndChangesNothing()
+    {
+        NewId();
+        Player.Gold = 55;
+        bool? loaded = null;
+        GPGSManager.Instance.LoadFromServer(ok => loaded = ok);
+        Engine.Run(0.5f);
+        Assert.False(loaded);
+        Assert.Equal(55d, (double)Player.Gold);
+    }
+
+    // An hour away with the best stage at 100 and the current one at 1.
+    static LoginManager ReturnAfterAnHour(bool autoAdvance)
+    {
+        Player.BestStage = 100; Player.Stage = 1; Player.LoginAutoActive = autoAdvance;
+        DataManager.Instance.OffLineTime = Now - 3600;
+        PauseAndRestart();
+        return (LoginManager)Host.Find("LoginManager");
+    }
+
+    static double Shown(string label) => double.Parse(Host.Show("LoginManager." + label).Replace(",", ""));
+
+    [Fact]
+    public void A5_OfflineRewardIsShownAndOkGrantsIt()
+    {
+        LoginManager login = ReturnAfterAnHour(true);
+        Assert.True(login.gameObject.activeSelf);
+        Assert.Equal(74, (int)Player.Stage);   // auto-advance moved the stage on
+        Assert.Contains("+ (73)", Host.Show("LoginManager.m_StageLabel"));
+        double gold = Shown("m_GoldLabel"), key = Shown("m_KeyLabel"), dia = Shown("m_DiaLabel");
+        Assert.True(gold > 0 && key > 0 && dia > 0);
+
+        Tap("LoginManager.OnClickOkButton");
+        Popup.OnClickOkBtn();
+        Assert.False(login.gameObject.activeSelf);
+        Assert.Equal(gold, (double)Player.Gold);
+        Assert.Equal(key, (double)Player.Key);
+        Assert.Equal(dia, (int)Player.Dia);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void A5_TheAdDoublesTheOfflineReward()
+    {
+        ReturnAfterAnHour(true);
+        double gold = Shown("m_GoldLabel"), key = Shown("m_KeyLabel"), dia = Shown("m_DiaLabel");
+        Tap("LoginManager.OnClickShowAdButton");
+        Popup.OnClickOkBtn();
+        Assert.Equal(2 * gold, (double)Player.Gold);
+        Assert.Equal(2 * key, (double)Player.Key);
+        Assert.Equal(2 * dia, (int)Player.Dia);
+    }
+
+    [Fact]
+    public void A5_WithoutAutoAdvanceOnlyGoldIsEarnedAndTheToggleIsSaved()
+    {
+        ReturnAfterAnHour(false);
+        Assert.Equal(1, (int)Player.Stage);
+        Assert.Equal("0", Host.Show("LoginManager.m_KeyLabel"));
+        Assert.Equal("0", Host.Show("LoginManager.m_DiaLabel"));
+        Assert.Equal("inactive", Host.Show("LoginManager.m_ActiveOnObj"));
+
+        Tap("LoginManager.OnClickActiveButton");
+        Assert.Equal("active", Host.Show("LoginManager.m_ActiveOnObj"));
+        Assert.Equal("inactive", Host.Show("LoginManager.m_ActiveOffObj"));
+        PauseAndRestart();
+        Assert.True(Player.LoginAutoActive);
+    }
+
+    [Fact]
+    public void A5_AShortAbsenceGivesNoReward()
+    {
+        Player.BestStage = 100; Player.Stage = 1;
+        DataManager.Instance.OffLineTime = Now - 200;   // under the 5 minutes
+        PauseAndRestart();
+        Assert.False(DataManager.Instance.m_LoginManagerActive);
+        Assert.False(((LoginManager)Host.Find("LoginManager")).gameObject.activeSelf);
+        Assert.Equal(1, (int)Player.Stage);
+        Assert.Equal(0d, (double)Player.Gold);
+    }
+
+    [Fact]
+    public void A6_LanguageChangeIsKeptAndReloadsTheGame()
+    {
+        int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
+        ObscuredPrefs.SetInt("language_idx", english);
+        Tap("LanguageManager.Show");
+        GameObject[] marks = LanguageManager.Instance.m_BackImgs;
+        Assert.True(LanguageManager.Instance.gameObject.activeSelf);
+        Assert.True(marks[2].activeSelf);
+        Assert.False(marks[10].activeSelf);
+
+        // The language already chosen: nothing asked. Another one, refused: nothing changes.
+        LanguageManager.Instance.OnClickBtn(new GameObject(english.ToString()));
+        Assert.False(Popup._isActive);
+        LanguageManager.Instance.OnClickBtn(new GameObject(korean.ToString()));
+        Assert.True(Popup._isActive);
+        Popup.OnClickNoBtn();
+        Assert.Equal("English", Localization.language);
+        Assert.Equal(english, (int)ObscuredPrefs.GetInt("language_idx"));
+
+        LanguageManager.Instance.OnClickBtn(new GameObject(korean.ToString()));
+        Popup.OnClickYesBtn();
+        Assert.True(marks[10].activeSelf);
+        Assert.False(marks[2].activeSelf);
+        Assert.Equal("Korean", Localization.language);
+        Assert.Equal(korean, (int)ObscuredPrefs.GetInt("language_idx"));
+        Engine.Frame();
+        Assert.Equal("TempScene", Application.loadedLevelName);
         for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
-        o.WriteLine("scene " + Application.loadedLevelName + " L " + Localization.language + " idx " + CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("language_idx")); Engine.Run(1f); Step("reload");
-        Input.PressKey(KeyCode.Escape); Engine.Frame(); Step("esc");
-        o.WriteLine("exit " + Host.Show("AppState.EXIT"));
-        Tap("AppState.GameExitCancle"); Step("cancel");
-        o.WriteLine("exit " + Host.Show("AppState.EXIT"));
-        Input.PressKey(KeyCode.Escape); Engine.Frame(); Step("esc");
-        o.WriteLine("exit " + Host.Show("AppState.EXIT"));
+        Assert.Equal("MainScene", Application.loadedLevelName);
+
+        PauseAndRestart();
+        Assert.Equal("Korean", Localization.language);
+        Assert.Equal(0, Engine.ExceptionCount);
+    }
+
+    [Fact]
+    public void A7_TermsStartOnlyWithBothAgreements()
+    {
+        var promise = new GameObject("Promise").AddComponent<Promise>();
+        bool started = false;
+        promise.Set_CallBack(() => started = true);
+        Engine.Frame();
+        Assert.True(promise.m_Lock.activeSelf);
+
+        Tap("Promise.Btn_Allagree");   // the marks start set in the stand-in scene: this clears them all
+        Assert.True(promise.m_Lock.activeSelf);
+        Tap("Promise.Btn_Agree1");
+        Tap("Promise.Btn_Start");
+        Assert.False(started);
+        Assert.True(promise.m_Lock.activeSelf);
+
+        Tap("Promise.Btn_Agree2");
+        Assert.False(promise.m_Lock.activeSelf);
+        Assert.True(promise.m_GreenV[0].activeSelf);
+        Tap("Promise.Btn_Agree1");   // taking one back locks again
+        Assert.True(promise.m_Lock.activeSelf);
+        Tap("Promise.Btn_Start");
+        Assert.False(started);
+
+        Tap("Promise.Btn_Agree1");
+        Tap("Promise.Btn_Start");
+        Assert.True(started);
+        Assert.Equal(1, (int)Player.m_PromiseFlag);
+        Assert.False(promise.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void A8_BackButtonOpensTheExitPopupAndCancelClosesIt()
+    {
+        Input.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal("active", Host.Show("AppState.EXIT"));
+        Tap("AppState.GameExitCancle");
+        Assert.Equal("inactive", Host.Show("AppState.EXIT"));
+        Input.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Assert.Equal("active", Host.Show("AppState.EXIT"));
+        Input.PressKey(KeyCode.Escape);   // back again: as cancel
+        Engine.Frame();
+        Assert.Equal("inactive", Host.Show("AppState.EXIT"));
+        Assert.Equal(0, Engine.ExceptionCount);
     }
 }

@@ -82,6 +82,13 @@ public partial class DBManager : CSingleton<DBManager>
         CSingleton<PlayerData>.Instance.AWeaponLV = ObscuredPrefs.GetInt("AWeaponLV");
         CSingleton<PlayerData>.Instance.WWeaponLV = ObscuredPrefs.GetInt("WWeaponLV");
         CSingleton<PlayerData>.Instance.DWeaponLV = ObscuredPrefs.GetInt("DWeaponLV");
+        for (int i = 0; i < CSingleton<PlayerData>.Instance.NowArmorIdx.Length; i++) //옷장 장착 (CharChange 저장)
+        {
+            CSingleton<PlayerData>.Instance.NowArmorIdx[i] = ObscuredPrefs.GetInt("NowArmorIdx" + i);
+            CSingleton<PlayerData>.Instance.NowArmorFlag[i] = ObscuredPrefs.GetBool("NowArmorFlag" + i);
+            CSingleton<PlayerData>.Instance.NowSwordIdx[i] = ObscuredPrefs.GetInt("NowSwordIdx" + i);
+            CSingleton<PlayerData>.Instance.NowSwordFlag[i] = ObscuredPrefs.GetBool("NowSwordFlag" + i);
+        }
         CSingleton<PlayerData>.Instance.KDieflag = ObscuredPrefs.GetBool("KDieflag");
         CSingleton<PlayerData>.Instance.SDieflag = ObscuredPrefs.GetBool("SDieflag");
         CSingleton<PlayerData>.Instance.ADieflag = ObscuredPrefs.GetBool("ADieflag");

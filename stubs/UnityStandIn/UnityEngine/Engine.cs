@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         public static float FrameStep = 0.05f;
         public static int DefaultArrayLength = 30;
-        // Arrays the scenes hold with fewer elements: "Type.field" -> length (the host names them).
+        // Arrays and lists the scenes hold with fewer elements: "Type.field" -> length (the host names them).
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         // Game components each owner holds its own of (a list view), not the scene's one (the host names them).
         public static readonly HashSet<string> OwnedTypes = new HashSet<string>();
@@ -307,7 +307,7 @@ namespace UnityEngine
                     {
                         var list = (IList)(value ?? Activator.CreateInstance(ft));
                         if (list.Count == 0)
-                            for (int i = 0; i < DefaultArrayLength; i++) list.Add(MakeFor(c, f.Name + i, ft.GetGenericArguments()[0]));
+                            for (int i = 0, n = ArrayLengths.TryGetValue(type.Name + "." + f.Name, out int m) ? m : DefaultArrayLength; i < n; i++) list.Add(MakeFor(c, f.Name + i, ft.GetGenericArguments()[0]));
                         f.SetValue(c, list);
                     }
                     else if (value == null && Wirable(ft))

@@ -15,6 +15,12 @@ public class ServerSource : CSingleton<ServerSource>
         m_BaseTime = time;
         m_BaseRealtime = Time.realtimeSinceStartup;
         m_HasBase = true;
+
+        // 오늘 날짜와 다음 월요일 0시 (주간 미션 초기화). 1970-01-01 은 목요일
+        DateTime date = new DateTime(1970, 1, 1).AddSeconds(time);
+        CSingleton<DataManager>.Instance.m_ThisMonth = date.Month;
+        CSingleton<DataManager>.Instance.m_ThisDay = date.Day;
+        CSingleton<DataManager>.Instance.m_NextMondayTime = (time / 86400 + 7 - (time / 86400 + 3) % 7) * 86400;
     }
 
     public void GetTime(Action onDone, CPopup popup)
