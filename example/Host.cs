@@ -7,7 +7,8 @@ using UnityEngine;
 
 public static class Host
 {
-    // The scenes' root components: what the scene files hold and nothing in the code creates.
+    // The scenes' root components: what the scene files hold and nothing in the code creates ("Root/Component": a
+    // component on an object under the root's, saved inactive, as the character window's tabs).
     static readonly string[] TempScene = { "TempSceneManager" };
     static readonly string[] MainScene =
     {
@@ -18,6 +19,8 @@ public static class Host
         "CostumeArmorManager", "CostumeSwordManager", "CostumeDetailManager",
         "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove",
         "CharacterInfoManager", "Detail", "DetailUpgrade", "DetailPet", "ShopDetailManager",
+        "CharacterInfoManager/CharacterCareerManager", "CharacterInfoManager/CharacterCollectManager",
+        "CharacterInfoManager/CharacterEquipManager",
     };
 
     // Prefab path -> the root component the code uses from it.
@@ -75,10 +78,6 @@ public static class Host
         ("LanguageManager.m_BackImgs", 15), ("Promise.m_GreenV", 3),
         ("CharacterCareerManager.m_LevelLabels", 5) };
 
-    // Scene objects saved inactive under a root (the character window's tabs, shown by their toggles): "Root/Component".
-    static readonly string[] SceneChildren = { "CharacterInfoManager/CharacterCareerManager",
-        "CharacterInfoManager/CharacterCollectManager", "CharacterInfoManager/CharacterEquipManager" };
-
     // Game components each window holds its own of, not the scene's one.
     static readonly string[] OwnedTypes = { "CUIListView", "CharChange" };
 
@@ -103,6 +102,7 @@ public static class Host
         ("BGMove.m_MakSa", c => Sprites(3)), ("BGMove.IMG", c => Sprites(30)), ("BGMove.TIMG", c => Sprites(3)),
         ("GrowUpPack23.GrowUpWindow", c => Window<GrowUpWindow>(c, "GrowUpWindow")),
         ("Menu.Dungeon", c => Window<DungeonManager>(c, "Dungeon")),
+        ("Sword.SwordWindow", c => { GameObject go = Window<SwordWindow>(c, "SwordWindow"); go.tag = "SMW"; return go; }),
     };
 
     static int Slot(Component c) => int.Parse(c.gameObject.name.Substring("Item".Length));
@@ -161,8 +161,6 @@ public static class Host
         Engine.Reset();
         Engine.LoadFirstScene("TempScene");
         for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
-        foreach (string path in SceneChildren)
-            Hidden(Find(path.Split('/')[0]), path.Split('/')[1]).AddComponent(typeof(TempSceneManager).Assembly.GetType(path.Split('/')[1]));
         Engine.Run(1f);
     }
 

@@ -40,6 +40,8 @@ public class DailyTests : GameTest
         int errors = Engine.ExceptionCount;
         Tap("Attendance.OpenAttendance");
         Assert.False(Active("Attendance.Btn_Lock"));
+        int left = Clock.GetDateToInt() + 86400 - Clock.GetCurrentTime();  // the timer counts to midnight
+        Assert.Equal((left / 3600).ToString("00"), Host.Show("Attendance.m_Hour1") + Host.Show("Attendance.m_Hour2"));
 
         Tap("Attendance.GetItem");
         Assert.Equal(30, (int)Player.Dia);
@@ -89,6 +91,13 @@ public class DailyTests : GameTest
         Assert.True(Active("Attendance.Bokgi_Lock"));
         Tap("Attendance.Btn_Attend");                                         // same day: still locked
         Assert.True(Active("Attendance.Bokgi_Lock"));
+
+        Player.AttendValue = 7;                                               // the 7th day: the last reward, then no more
+        Player.Get = 1;
+        Tap("SpecialAttendManager.OnClickReceiveBtn");
+        Assert.Equal(1600, (int)Player.Dia);
+        Assert.Equal(8, (int)Player.AttendValue);
+        Assert.False(IdleGameManager.Instance.m_SpecialAttendBtn.activeSelf);
         Assert.True(errors == Engine.ExceptionCount, Engine.LastException?.ToString());
     }
 

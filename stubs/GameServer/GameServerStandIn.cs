@@ -273,8 +273,9 @@ public sealed class GameServerStandIn : IDisposable
         if (Now() < me.End || me.Rewarded) return Res(0);
         me.Rewarded = true;
         int rank = team ? Teams(me).IndexOf(me.Team) + 1 : Group(me).IndexOf(me) + 1;
-        (int dia, int honor) = rank == 1 ? (1000, 500) : rank == 2 ? (700, 350) : rank == 3 ? (500, 250) : rank <= 10 ? (300, 150) : (100, 50);
-        return new() { ["res"] = 1, ["rank"] = rank, ["cnt_dia"] = dia, ["cnt_honor"] = honor, ["multiple"] = 1 };
+        // The game's tables (TournamentTeamReward.xml, TournamentPersonalReward.xml); honor is a tenth of the dia.
+        int dia = team ? 1650 - 150 * rank : rank <= 3 ? new[] { 3000, 2000, 1500 }[rank - 1] : rank <= 10 ? 1000 : 860 - 60 * ((rank - 1) / 10);
+        return new() { ["res"] = 1, ["rank"] = rank, ["cnt_dia"] = dia, ["cnt_honor"] = dia / 10, ["multiple"] = 1 };
     }
 
     Entry Find(bool team, string id, Dictionary<string, string> f)

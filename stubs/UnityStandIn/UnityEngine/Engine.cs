@@ -400,10 +400,12 @@ namespace UnityEngine
             {
                 foreach (string typeName in roots)
                 {
-                    Type t = FindType(typeName);
+                    string[] path = typeName.Split('/');   // "Root/Type": an object under the root's, saved inactive (a window's tab)
+                    Type t = FindType(path[path.Length - 1]);
                     if (FindLive(t, true) != null) continue;
-                    var go = new GameObject(t.Name) { m_Placeholder = true };
-                    sceneRoots.Add(go);
+                    var go = new GameObject(t.Name) { m_Placeholder = true, m_ActiveSelf = path.Length == 1 };
+                    if (path.Length > 1) go.transform.SetParent(((Component)FindLive(FindType(path[0]), true)).transform, false);
+                    else sceneRoots.Add(go);
                     go.AddComponent(t);
                 }
             }

@@ -3,7 +3,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// 특별 출석 (7일) : 하루 한 번 (PlayerData.Get == 1) 다이아 보상, 받은 날수 PlayerData.AttendValue.
+/// 특별 출석 (7일) : 하루 한 번 (PlayerData.Get == 1) 다이아 보상, 받을 날 PlayerData.AttendValue (1부터, 7일 다 받으면 8).
 /// </summary>
 public class SpecialAttendManager : MonoBehaviour
 {
@@ -58,7 +58,7 @@ public class SpecialAttendManager : MonoBehaviour
             return;
 
         SoundGM.Instance.CallSound_1();
-        p.SetDia(m_RewardDia[p.AttendValue]);
+        p.SetDia(m_RewardDia[p.AttendValue - 1]);
         p.AttendValue = p.AttendValue + 1;
         p.Get = 0;
         CSingleton<DataManager>.Instance.m_SpecialRewardValue = CSingleton<StringManager>.Instance.Concat(CSingleton<DataManager>.Instance.m_ThisMonthClient.ToString(), "_", CSingleton<DataManager>.Instance.m_ThisDayClient.ToString());
@@ -70,13 +70,13 @@ public class SpecialAttendManager : MonoBehaviour
 
     ObscuredBool IsFinished()
     {
-        return CSingleton<PlayerData>.Instance.AttendValue >= m_RewardDia.Length || CSingleton<PlayerData>.Instance.AcquireValue >= m_RewardDia.Length;
+        return CSingleton<PlayerData>.Instance.AttendValue > m_RewardDia.Length || CSingleton<PlayerData>.Instance.AcquireValue >= m_RewardDia.Length;
     }
 
     void Refresh()
     {
         for (int i = 0; i < m_CheckObj.Length; i++)
-            m_CheckObj[i].SetActive(i < CSingleton<PlayerData>.Instance.AttendValue);
+            m_CheckObj[i].SetActive(i < CSingleton<PlayerData>.Instance.AttendValue - 1);
 
         m_ReceiveLock.SetActive(CSingleton<PlayerData>.Instance.Get != 1 || IsFinished());
     }
