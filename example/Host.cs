@@ -17,7 +17,7 @@ public static class Host
         "BangchiGM", "TournamentManager", "PackageManager", "FreeCheck", "CameraShake", "PoolManager", "CpopupManager",
         "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Rebirth", "Weapon",
         "CostumeArmorManager", "CostumeSwordManager", "CostumeDetailManager",
-        "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove",
+        "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove", "LoginReward",
         "CharacterInfoManager", "Detail", "DetailUpgrade", "DetailPet", "ShopDetailManager",
         "CharacterInfoManager/CharacterCareerManager", "CharacterInfoManager/CharacterCollectManager",
         "CharacterInfoManager/CharacterEquipManager",

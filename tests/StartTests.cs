@@ -190,6 +190,29 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void A5_LegacyLoginRewardPaysGoldAfterFiveMinutesAway()
+    {
+        var reward = (LoginReward)Host.Find("LoginReward");
+        const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        GameObject window = ((GameObject[])typeof(LoginReward).GetField("child", field).GetValue(reward))[0];
+        UILabel label = ((UILabel[])typeof(LoginReward).GetField("Label_gold", field).GetValue(reward))[0];
+
+        Player.LoginReward = Now - 100;   // under the 5 minutes: nothing shown
+        window.SetActive(false);
+        Tap("LoginReward.Onchild");
+        Assert.False(window.activeSelf);
+
+        Player.LoginReward = Now - 600;
+        Tap("LoginReward.Onchild");
+        Assert.True(window.activeSelf);
+        Assert.False(string.IsNullOrEmpty(label.text));
+        Tap("LoginReward.Click_LoginReward");
+        Assert.False(window.activeSelf);
+        Assert.True((double)Player.Gold > 0);
+        Assert.Equal(0, (int)Player.LoginReward);
+    }
+
+    [Fact]
     public void A6_LanguageChangeIsKeptAndReloadsTheGame()
     {
         int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
