@@ -18,6 +18,9 @@ public class AccessoryMaterialTests : GameTest
     static AccessoryManager OpenAccessories(bool shop)
     {
         Player.SpecialState |= 0x10;
+        List<AccessoryShopStruct> list = DataManager.Instance.m_AccessoryShopList;
+        for (int i = 0; i < list.Count; i++)       // sets 1-5: no enchant rate, dia or catalyst ability from the bought one
+            list[i] = new AccessoryShopStruct { SET_NO = i + 1, ACC_NO = i + 1, BUY = 0 };
         Tap("IdleGameManager.OpenAccessory");
         if (shop) Tap("AccessoryManager.OnClickBuyBtn");
         return (AccessoryManager)Host.Find("AccessoryManager");
