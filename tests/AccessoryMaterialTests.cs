@@ -21,6 +21,7 @@ public class AccessoryMaterialTests : GameTest
         List<AccessoryShopStruct> list = DataManager.Instance.m_AccessoryShopList;
         for (int i = 0; i < list.Count; i++)       // sets 1-5: no enchant rate, dia or catalyst ability from the bought one
             list[i] = new AccessoryShopStruct { SET_NO = i + 1, ACC_NO = i + 1, BUY = 0 };
+        DataManager.Instance.m_AccResetFlag = true;  // and no reshuffle of it when the shop first opens
         Tap("IdleGameManager.OpenAccessory");
         if (shop) Tap("AccessoryManager.OnClickBuyBtn");
         return (AccessoryManager)Host.Find("AccessoryManager");
