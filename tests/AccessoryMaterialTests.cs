@@ -98,7 +98,8 @@ public class AccessoryMaterialTests : GameTest
         Tap("AccessoryShopManager.OnClickPopupYesBtn");
         Assert.Equal(50, (int)Player.Dia);
 
-        Engine.Run(3601f);                         // the cooldown is over: free again
+        DataManager.Instance.AccessoryShopChangeTimer = ServerSource.Instance.GetCurrentTime() + 1;
+        Engine.Run(2f);                            // the cooldown is over: free again (no hour run, that may pass midnight)
         Assert.True(shop.m_FreeObj.activeSelf && !shop.m_DiaObj.activeSelf);
         Assert.False(DataManager.Instance.AccessoryShopChangeFlag);
     }
