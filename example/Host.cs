@@ -53,6 +53,7 @@ public static class Host
         { "Prefab/Closet/ClosetArmorCell", "ClosetArmorCell" },
         { "Prefab/Closet/ClosetSwordCell", "ClosetSwordCell" },
         { "Prefab/Book/Book", "BookGM" },
+        { "Prefab/Quest/Quest", "MissionManager" },
         { "Prefab/Storybook/StoryBook", "StorySpriteManager" },
         { "Prefab/Rebirth/Revival", "Rebirth" },
         { "Prefab/Login/LoginReward", "LoginManager" },

@@ -162,22 +162,24 @@ public class DailyTests : GameTest
         Assert.True(IdleGameManager.Instance.m_MissionNew.activeSelf);
         Assert.Contains("D_5_100_1_0_1", Missions);
 
-        var list = GameDataManager.GetUserQuestByType("D");
-        MissionItem row = new GameObject("MissionItem").AddComponent<MissionItem>();
-        row.SetData(list.FindIndex(q => q.NO == 4), "D", list, GameDataManager.CompleteMission);
-        Assert.True(row.m_Lock.activeSelf);                                   // "spend 300 dia": not complete, locked
-        row.SetData(list.FindIndex(q => q.NO == 5), "D", list, GameDataManager.CompleteMission);
-        Assert.False(row.m_Lock.activeSelf);
-        Assert.Equal("100 / 100", row.m_StepLabel.text);
+        Tap("IdleGameManager.OpenMission");                                   // the daily tab: D1..D6
+        Assert.True(Active("MissionItem#3.m_Lock"));                          // "spend 300 dia": not complete, locked
+        Assert.False(Active("MissionItem#4.m_Lock"));
+        Assert.Equal("100 / 100", Host.Show("MissionItem#4.m_StepLabel"));
 
-        row.OnClickBtn();
+        Tap("MissionItem#4.OnClickBtn");
         Assert.Equal("Dia Collector: mission complete!", IdleGameManager.Instance.cpopup._msg.text);
         IdleGameManager.Instance.cpopup.OnClickOkBtn();
-        Assert.Equal(1, (int)Mission("D", 5).OPEN);
+        Engine.Frame();                                                       // the tap's frame: the list redrawn
+        Assert.Equal(200, (int)Player.MagicPowder);                          // its reward
         Assert.Equal(1, (int)Mission("D", 1).CNT);                           // "complete 5 daily missions"
-        Assert.Contains("D_5_100_1_1_1", Missions);
-        row.SetData(list.FindIndex(q => q.NO == 5), "D", GameDataManager.GetUserQuestByType("D"), null);
-        Assert.True(row.m_Complete.activeSelf);
+        Assert.Equal("1 / 5", Host.Show("MissionItem#0.m_StepLabel"));
+        Assert.True(Active("MissionItem#4.m_Complete"));
+
+        Restart();
+        Tap("IdleGameManager.OpenMission");
+        Assert.True(Active("MissionItem#4.m_Complete"));
+        Assert.Equal(200, (int)Player.MagicPowder);
         Assert.True(errors == Engine.ExceptionCount, Engine.LastException?.ToString());
     }
 
