@@ -1,14 +1,16 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+
 public struct AncientRelic
 {
-    private int m_No;
-    private string m_Name;
-    private string m_Func;
-    private float m_Increase;
-    private int m_Price;
+    private ObscuredInt m_No;
+    private ObscuredString m_Name;
+    private ObscuredString m_Func;
+    private ObscuredFloat m_Increase;
+    private ObscuredInt m_Price;
 
-    public int NO { get { return m_No; } set { m_No = value; } }
-    public string NAME { get { return m_Name; } set { m_Name = value; } }
-    public string FUNC { get { return m_Func; } set { m_Func = value; } }
-    public float INCREASE { get { return m_Increase; } set { m_Increase = value; } }
-    public int PRICE { get { return m_Price; } set { m_Price = value; } }
+    public ObscuredInt NO { get { return m_No; } set { m_No = value; } }
+    public ObscuredString NAME { get { return m_Name; } set { m_Name = value; } }
+    public ObscuredString FUNC { get { return m_Func; } set { m_Func = value; } }
+    public ObscuredFloat INCREASE { get { return m_Increase; } set { m_Increase = value; } }
+    public ObscuredInt PRICE { get { return m_Price; } set { m_Price = value; } }
 }

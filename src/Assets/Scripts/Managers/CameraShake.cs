@@ -4,14 +4,18 @@ using UnityEngine;
 // 타격 / 팀 스킬 때 카메라 흔들기
 public class CameraShake : MonoBehaviour
 {
-    public static CameraShake Instance = null;
+    private static CameraShake instance = null;
+    public static CameraShake Instance
+    {
+        get { return instance; }
+    }
 
     private bool m_Shaking = false;
     private Vector3 m_Origin;
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void StartC_Shake()

@@ -1,44 +1,36 @@
 using UnityEngine;
 
-// 효과음 / 배경음. 소리 엔진이 없으니 마지막에 낸 소리 이름을 남긴다
+// 효과음 / 배경음. 소리 엔진이 없으니 아무 소리도 내지 않는다
 public class SoundGM : MonoBehaviour
 {
-    public static SoundGM Instance = null;
-
-    public string m_LastClip = null;    // 마지막 효과음
-    public string m_Bgm = null;         // 지금 배경음
-    public bool m_Mute = false;         // 옵션 "SoundFlag"
-    public bool m_ItemOff = false;      // 시작 중 효과음 끔
+    private static SoundGM instance = null;
+    public static SoundGM Instance
+    {
+        get { return instance; }
+    }
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     private void Play(string clip)
     {
-        if (!m_Mute && !m_ItemOff)
-        {
-            m_LastClip = clip;
-        }
     }
 
     private void PlayBgm(string clip)
     {
-        m_Bgm = clip;
     }
 
-    public void Mute(bool flag) { m_Mute = flag; }
+    public void Mute(bool flag) { }
 
     // 재생 중인 효과음을 멈춘다 (all 이면 배경음도)
     public void SoundOFF(bool all)
     {
-        m_LastClip = null;
-        if (all) m_Bgm = null;
     }
 
-    public void CallItemOff() { m_ItemOff = true; }
-    public void CallItem() { m_ItemOff = false; }
+    public void CallItemOff() { }
+    public void CallItem() { }
 
     public void CallBmgNormal() { PlayBgm("BgmNormal"); }
     public void CallBmgBoss() { PlayBgm("BgmBoss"); }
@@ -65,7 +57,6 @@ public class SoundGM : MonoBehaviour
     public void CallSkillHit_S(bool on)
     {
         if (on) Play("SkillHit_S");
-        else if (m_LastClip == "SkillHit_S") m_LastClip = null;
     }
     public void CallHitChar_S() { Play("HitChar_S"); }
     public void CallDie_S() { Play("Die_S"); }

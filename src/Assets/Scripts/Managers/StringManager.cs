@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-// The game's text table (Resources/Text/StringTable.txt) and its string helpers
+// 게임 텍스트 표 (Resources/Text/StringTable.txt) 와 문자열 도우미
 public class StringManager : CSingleton<StringManager>
 {
     private Dictionary<string, string> m_Table = null;
 
-    // One line per key: "key<TAB>text"; a \n in the text is a newline
+    // 한 줄에 키 하나: "키<TAB>텍스트", 텍스트 안의 \n 은 줄바꿈
     private void LoadTable()
     {
         m_Table = new Dictionary<string, string>();
@@ -22,7 +22,7 @@ public class StringManager : CSingleton<StringManager>
         }
     }
 
-    // A missing key shows the key itself
+    // 없는 키는 키 그대로 보여준다
     public string GetString(string key)
     {
         if (m_Table == null)
@@ -53,13 +53,13 @@ public class StringManager : CSingleton<StringManager>
         return float.Parse(value, CultureInfo.InvariantCulture);
     }
 
-    // 1234567 -> "1,234,567" (a fraction keeps up to two decimals)
+    // 1234567 -> "1,234,567" (소수는 둘째 자리까지)
     public string AddComma(double value)
     {
         return value.ToString("#,##0.##", CultureInfo.InvariantCulture);
     }
 
-    // Zero padding to length digits: SetZero(5, 2) -> "05", SetZero(7) -> "007"
+    // length 자리까지 앞에 0 을 채운다: SetZero(5, 2) -> "05", SetZero(7) -> "007"
     public string SetZero(int value, int length = 3)
     {
         return value.ToString().PadLeft(length, '0');

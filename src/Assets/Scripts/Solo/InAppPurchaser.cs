@@ -10,12 +10,7 @@ public class InAppPurchaser : MonoBehaviour
 
 	public static InAppPurchaser Instance
 	{
-		get
-		{
-			if (instance == null)
-				instance = new GameObject("InAppPurchaser").AddComponent<InAppPurchaser>();
-			return instance;
-		}
+		get { return instance; }
 	}
 
 	// 스토어 응답 여부 (Shop.C_responseTimer 에서 확인)

@@ -3,11 +3,15 @@ using UnityEngine;
 // 화면마다 쓸 CPopup 을 만들어 준다
 public class CpopupManager : MonoBehaviour
 {
-    public static CpopupManager Instance = null;
+    private static CpopupManager instance = null;
+    public static CpopupManager Instance
+    {
+        get { return instance; }
+    }
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public CPopup Call()

@@ -7,11 +7,7 @@ public class TapjoyGM : MonoBehaviour {
 	private static TapjoyGM instance = null;
 
 	public static TapjoyGM Instance {
-		get {
-			if (instance == null)
-				instance = new GameObject("TapjoyGM").AddComponent<TapjoyGM>();
-			return instance;
-		}
+		get { return instance; }
 	}
 
 	void Awake() {

@@ -7,7 +7,11 @@ public enum MakeObejct { Ingredients, GoldEffect, DiaEffect, HonorEffetct, KeyEf
 // 획득 연출 오브젝트 풀: 꺼진 오브젝트를 다시 켜서 쓴다
 public class PoolManager : MonoBehaviour
 {
-    public static PoolManager Instance = null;
+    private static PoolManager instance = null;
+    public static PoolManager Instance
+    {
+        get { return instance; }
+    }
 
     [SerializeField] private GameObject m_Ingredients = null;
     [SerializeField] private GameObject m_GoldEffect = null;
@@ -18,7 +22,7 @@ public class PoolManager : MonoBehaviour
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     // idx: 재료 / 촉매 번호 (Ingredients)

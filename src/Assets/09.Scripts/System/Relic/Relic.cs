@@ -7,7 +7,11 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class Relic : MonoBehaviour
 {
-    public static Relic Instance;
+    private static Relic instance = null;
+    public static Relic Instance
+    {
+        get { return instance; }
+    }
 
     public GameObject ReSellRelic;              // 재판매 창
 
@@ -24,7 +28,7 @@ public class Relic : MonoBehaviour
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void OnEnable()

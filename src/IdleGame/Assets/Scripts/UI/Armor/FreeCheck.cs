@@ -4,11 +4,15 @@ using CodeStage.AntiCheat.ObscuredTypes;
 // 무료 갑옷: Armor 표의 free 조건을 채우면 다음 갑옷을 무료로 받는다 (무기 탭 NEW, 갑옷 칸의 무료 버튼)
 public class FreeCheck : MonoBehaviour
 {
-    public static FreeCheck Instance = null;
+    private static FreeCheck instance = null;
+    public static FreeCheck Instance
+    {
+        get { return instance; }
+    }
 
     void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void FreeKArmor() { Check("K", PlayerData.Instance.KWeaponLV); }
