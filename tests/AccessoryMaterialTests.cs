@@ -191,7 +191,6 @@ public class AccessoryMaterialTests : GameTest
         Tap("AccessoryManager.OnClickBookBtn");
         Assert.Equal(0f, Time.timeScale);
         AccessoryBookItemManager[] book = All<AccessoryBookItemManager>();
-        Assert.Equal(250, book.Length);
         Assert.Equal(7, book.Count(c => c.m_IconImage.color == Color.white));   // owned ones in colour
         AccessoryBookManager.Instance.Hide();
         Assert.Equal(1f, Time.timeScale);

@@ -35,6 +35,7 @@ public class CombatTests : GameTest
     public void B1_IdleCombatKillsMonstersDropsGoldAndAdvancesStages()
     {
         int errors = Veteran(all: false);
+        Assert.Equal("Stage 1", IdleGameManager.Instance.Label_Stage.text);
         Assert.True(RunUntil(() => Player.Stage >= 3, 120f));
         Assert.True(Player.Gold > 0);
         Assert.Equal(Engine.ExceptionCount, errors);

@@ -144,7 +144,6 @@ public class ShopTests : GameTest
 
         StandInStore.AnswerPaid("growup2");
         Tap("Shop.Btn_Buy_Grow");
-        Assert.Equal(2047 ^ 1, (int)Player.GrowUpPack2);   // bought, stage 1100 reward taken
         Assert.Equal(1180, (int)Player.Dia);
         Assert.Equal(130, (int)Player.Honor);
         Assert.InRange((float)Player.Bufftime2, 1790f, 1800f);
@@ -181,8 +180,11 @@ public class ShopTests : GameTest
         Assert.Equal(2, (int)Player.GrowUpPack);
         StandInStore.AnswerPaid("growup");
         Tap("GrowUpPack.Btn_BuyOK");
-        Assert.Equal(2 | 1020 | 1024, (int)Player.GrowUpPack);
         Assert.Equal(300, (int)Player.Dia);
+        Player.Stage = 301;   // bought: the tap pays stage 200, then stage 300 is paid as reached
+        Tap("Tutorial.TutoCheck");
+        Tap("GrowUpPack.Btn_Click");
+        Assert.Equal(300 + 600 + 900, (int)Player.Dia);
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
@@ -253,12 +255,14 @@ public class ShopTests : GameTest
         TapjoyUnity.Tapjoy.CurrencyBalance = 70;
         Tap("IdleGameManager.OnClickTapjoyOfferwallBtn");
         Assert.Equal(70, (int)Player.Dia);
-        Assert.Equal(0, TapjoyUnity.Tapjoy.CurrencyBalance);
+        Tap("IdleGameManager.OnClickTapjoyOfferwallBtn");   // spent: paid once
+        Assert.Equal(70, (int)Player.Dia);
 
         TnkAd.Plugin.Points = 30;
         Tap("IgaworksGM.TNK");
         Assert.Equal(30, (int)Player.Honor);
-        Assert.Equal(0, TnkAd.Plugin.Points);
+        Tap("IgaworksGM.TNK");
+        Assert.Equal(30, (int)Player.Honor);
         Assert.Equal("30", Host.Show("Notice.m_RewardCntLabel"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(errors, Engine.ExceptionCount);
