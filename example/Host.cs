@@ -40,6 +40,7 @@ public static class Host
         { "Prefab/Main/Materials/CombineCell", "MaterialCombineCellManager" },
         { "Prefab/Main/Option/Country", "CountryManager" },
         { "Prefab/Main/Option/Language", "LanguageManager" },
+        { "Prefab/Main/Option/Option", "OptionManager" },
         { "Prefab/Main/Attend/SpecialAttendance", "SpecialAttendManager" },
         { "Prefab/Main/Attend/Attendance", "Attendance" },
         { "Prefab/Main/Pet/PetDetail", "PetShopDetailManager" },

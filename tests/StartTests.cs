@@ -88,19 +88,28 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A4_CloudLoadBringsBackTheCloudSave()
+    public void A4_OptionWindowSavesToTheCloudAndAnotherDeviceLoadsIt()
     {
-        NewId();
         Player.Gold = 4242; Player.Stage = 33; Player.KPower = 9;
-        bool? saved = null, loaded = null;
-        GPGSManager.Instance.SaveToCloud(ok => saved = ok);
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickSaveBtn");
         Engine.Run(0.5f);
-        Assert.True(saved);
+        Assert.Equal("local_player", (string)Player.id);   // signed in first: not the shared "" slot
+        Assert.Equal(StringManager.Instance.GetString("str_option_cloud_save"), Popup._msg.text);
+        Popup.OnClickOkBtn();
 
-        Player.Gold = 1; Player.Stage = 2; Player.KPower = 3;
-        GPGSManager.Instance.LoadFromServer(ok => loaded = ok);
+        // A new save folder, the same player: the load restarts the game with the saved values.
+        File.Delete(Path.Combine(Engine.PrefsFolder, "prefs.json"));
+        Reboot();
+        Assert.Equal(0d, (double)Player.Gold);
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickLoadBtn");
         Engine.Run(0.5f);
-        Assert.True(loaded);
+        Assert.Equal(StringManager.Instance.GetString("str_option_cloud_load"), Popup._msg.text);
+        Popup.OnClickOkBtn();
+        Engine.Frame();
+        Assert.Equal("TempScene", Application.loadedLevelName);
+        for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
         Assert.Equal(4242d, (double)Player.Gold);
         Assert.Equal(33, (int)Player.Stage);
         Assert.Equal(9, (int)Player.KPower);
@@ -108,14 +117,17 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A4_CloudLoadWithNothingSavedAnswersFalseAndChangesNothing()
+    public void A4_CloudLoadWithNothingSavedSaysSoAndChangesNothing()
     {
         NewId();
         Player.Gold = 55;
-        bool? loaded = null;
-        GPGSManager.Instance.LoadFromServer(ok => loaded = ok);
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickLoadBtn");
         Engine.Run(0.5f);
-        Assert.False(loaded);
+        Assert.Equal(StringManager.Instance.GetString("str_option_cloud_empty"), Popup._msg.text);
+        Popup.OnClickOkBtn();
+        Engine.Frame();
+        Assert.Equal("MainScene", Application.loadedLevelName);
         Assert.Equal(55d, (double)Player.Gold);
     }
 
@@ -213,11 +225,12 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A6_LanguageChangeIsKeptAndReloadsTheGame()
+    public void A6_OptionWindowLanguageChangeAndSoundOffAreKept()
     {
         int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
         ObscuredPrefs.SetInt("language_idx", english);
-        Tap("LanguageManager.Show");
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickLanguageBtn");
         GameObject[] marks = LanguageManager.Instance.m_BackImgs;
         Assert.True(LanguageManager.Instance.gameObject.activeSelf);
         Assert.True(marks[2].activeSelf);
@@ -243,8 +256,12 @@ public class StartTests : GameTest
         for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
         Assert.Equal("MainScene", Application.loadedLevelName);
 
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickSoundBtn");
+        Assert.True(SoundGM.Instance.m_Mute);
         PauseAndRestart();
         Assert.Equal("Korean", Localization.language);
+        Assert.True(SoundGM.Instance.m_Mute);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 

@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// 옵션 창 (IdleGameManager.OpenOption) : 클라우드 저장 / 불러오기, 언어, 사운드 on/off, 닫기.
+/// </summary>
+public class OptionManager : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject m_SoundOnObj;
+
+    [SerializeField]
+    private GameObject m_SoundOffObj;
+
+    void OnEnable()
+    {
+        SetSoundObj();
+    }
+
+    // "SoundFlag" 가 true 면 소리 끔 (IdleGameManager.SetSound)
+    private void SetSoundObj()
+    {
+        m_SoundOnObj.SetActive(ObscuredPrefs.GetBool("SoundFlag") == false ? true : false);
+
+        m_SoundOffObj.SetActive(ObscuredPrefs.GetBool("SoundFlag") == false ? false : true);
+    }
+
+    // 아이디가 없으면 로그인 먼저 (DungeonCellManager 처럼)
+    private void SignIn(Action callback)
+    {
+        if (CSingleton<StringManager>.Instance.Compare(CSingleton<PlayerData>.Instance.id, string.Empty))
+        {
+            CSingleton<GPGSManager>.Instance.SignIn(delegate (bool args)
+            {
+                if (args)
+                {
+                    CSingleton<PlayerData>.Instance.id = UnityEngine.Social.localUser.id;
+                    callback();
+                }
+            });
+        }
+        else
+        {
+            callback();
+        }
+    }
+
+    private void ShowPopup(string key, Action callback)
+    {
+        IdleGameManager.Instance.cpopup.SetBtnLabel(string.Empty, string.Empty, CSingleton<StringManager>.Instance.GetString("Popup_CONFIRM"));
+        IdleGameManager.Instance.cpopup.Init(CPopup.TYPE.CONFIRM, CSingleton<StringManager>.Instance.GetString("popup_title_alert"), CSingleton<StringManager>.Instance.GetString(key), null, null,
+            () => { IdleGameManager.Instance.cpopup.Hide(); if (callback != null) callback(); },
+            () => { IdleGameManager.Instance.cpopup.Hide(); if (callback != null) callback(); });
+    }
+
+    #region Button Event
+    public void OnClickSaveBtn()
+    {
+        SoundGM.Instance.CallSound_1();
+        SignIn(() =>
+        {
+            CSingleton<GPGSManager>.Instance.SaveToCloud((rs) =>
+            {
+                ShowPopup("str_option_cloud_save", null);
+            });
+        });
+    }
+
+    // 불러온 값으로 다시 시작 (언어 변경처럼 TempScene 부터)
+    public void OnClickLoadBtn()
+    {
+        SoundGM.Instance.CallSound_1();
+        SignIn(() =>
+        {
+            CSingleton<GPGSManager>.Instance.LoadFromServer((rs) =>
+            {
+                if (rs)
+                {
+                    ShowPopup("str_option_cloud_load", () => { SceneManager.LoadScene("TempScene"); });
+                }
+                else
+                {
+                    ShowPopup("str_option_cloud_empty", null);
+                }
+            });
+        });
+    }
+
+    public void OnClickLanguageBtn()
+    {
+        SoundGM.Instance.CallSound_1();
+        LanguageManager.Instance.Show();
+    }
+
+    public void OnClickSoundBtn()
+    {
+        ObscuredPrefs.SetBool("SoundFlag", ObscuredPrefs.GetBool("SoundFlag") == false ? true : false);
+        SoundGM.Instance.Mute(ObscuredPrefs.GetBool("SoundFlag") == false ? false : true);
+        SetSoundObj();
+        SoundGM.Instance.CallSound_1();
+    }
+
+    public void OnClickCloseBtn()
+    {
+        SoundGM.Instance.CallSound_1();
+        gameObject.SetActive(false);
+    }
+    #endregion
+}
