@@ -145,8 +145,8 @@ public class ShopTests : GameTest
         StandInStore.AnswerPaid("growup2");
         Tap("Shop.Btn_Buy_Grow");
         Assert.Equal(2047 ^ 1, (int)Player.GrowUpPack2);   // bought, stage 1100 reward taken
-        Assert.Equal(1180, (int)Player.Dia);
-        Assert.Equal(130, (int)Player.Honor);
+        Assert.Equal(2000, (int)Player.Dia);
+        Assert.Equal(500, (int)Player.Honor);
         Assert.InRange((float)Player.Bufftime2, 1790f, 1800f);
         Assert.Equal("1200" + Text("str_growup_btn_comment"), Host.Show("GrowUpPack23.m_Label_Grow"));
         Assert.Equal("active", Host.Show("GrowUpPack23.m_Lock"));
@@ -167,14 +167,15 @@ public class ShopTests : GameTest
         Assert.Equal(3, (int)Player.GrowUpPack);
 
         Tap("GrowUpPack.Btn_Click");
-        Assert.Equal(300, (int)Player.Dia);
-        Assert.Equal(40, (int)Player.Honor);
+        Assert.Equal(100, (int)Player.Dia);
+        Assert.Equal(80, (int)Player.Honor);
+        Assert.Equal(100, (int)Player.MagicPowder);
         Assert.Equal(2, (int)Player.GrowUpPack);
         Assert.Equal(Text("str_growup_reward_to_post"), Popup._msg.text);
         Assert.Equal("active", Host.Show("GrowUpPack.m_Lock"));
 
         Tap("GrowUpPack.Btn_Click");   // stage 200 not reached: the buy window instead
-        Assert.Equal(300, (int)Player.Dia);
+        Assert.Equal(100, (int)Player.Dia);
         Assert.Equal("active", Host.Show("GrowUpPack.m_BuyPopup"));
 
         Tap("GrowUpPack.Btn_BuyOK");
@@ -182,7 +183,7 @@ public class ShopTests : GameTest
         StandInStore.AnswerPaid("growup");
         Tap("GrowUpPack.Btn_BuyOK");
         Assert.Equal(2 | 1020 | 1024, (int)Player.GrowUpPack);
-        Assert.Equal(300, (int)Player.Dia);
+        Assert.Equal(100, (int)Player.Dia);
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 

@@ -169,6 +169,11 @@ public class StartTests : GameTest
         Assert.Equal("0", Host.Show("LoginManager.m_KeyLabel"));
         Assert.Equal("0", Host.Show("LoginManager.m_DiaLabel"));
         Assert.Equal("inactive", Host.Show("LoginManager.m_ActiveOnObj"));
+        double gold = Shown("m_GoldLabel");
+        Assert.True(gold > 0);
+        Tap("LoginManager.OnClickOkButton");
+        Popup.OnClickOkBtn();
+        Assert.Equal(gold, (double)Player.Gold);
 
         Tap("LoginManager.OnClickActiveButton");
         Assert.Equal("active", Host.Show("LoginManager.m_ActiveOnObj"));

@@ -150,6 +150,7 @@ public class LoginManager : MonoBehaviour
                     }
 
                     totalGold = m_AcquireGoldValue.LoginGold() * totalMinutes;
+                    m_GoldCnt = totalGold;
                     m_GoldLabel.text = IdleGameManager.Instance.abcprint.Calcul(totalGold);
 
                     m_KeyLabel.text  = "0";

@@ -228,7 +228,7 @@ public class GrowUpPack23 : MonoBehaviour {
 	}
 
 	public void Btn_BuyOK() {
-		Shop.Instance.Btn_Buy_GrowUP();
+		Shop.Instance.Btn_Buy_Grow();
 	}
 
 	private void FreeUse() {
