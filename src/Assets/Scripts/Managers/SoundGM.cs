@@ -9,6 +9,8 @@ public class SoundGM : MonoBehaviour
         get { return instance; }
     }
 
+    public bool m_Mute = false;         // 옵션 "SoundFlag"
+
     void Awake()
     {
         instance = this;
@@ -22,7 +24,7 @@ public class SoundGM : MonoBehaviour
     {
     }
 
-    public void Mute(bool flag) { }
+    public void Mute(bool flag) { m_Mute = flag; }
 
     // 재생 중인 효과음을 멈춘다 (all 이면 배경음도)
     public void SoundOFF(bool all)

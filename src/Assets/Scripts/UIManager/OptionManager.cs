@@ -8,25 +8,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class OptionManager : MonoBehaviour
 {
-    [SerializeField]
-    private GameObject m_SoundOnObj;
-
-    [SerializeField]
-    private GameObject m_SoundOffObj;
-
-    void OnEnable()
-    {
-        SetSoundObj();
-    }
-
-    // "SoundFlag" 가 true 면 소리 끔 (IdleGameManager.SetSound)
-    private void SetSoundObj()
-    {
-        m_SoundOnObj.SetActive(ObscuredPrefs.GetBool("SoundFlag") == false ? true : false);
-
-        m_SoundOffObj.SetActive(ObscuredPrefs.GetBool("SoundFlag") == false ? false : true);
-    }
-
     // 아이디가 없으면 로그인 먼저 (DungeonCellManager 처럼)
     private void SignIn(Action callback)
     {
@@ -34,11 +15,8 @@ public class OptionManager : MonoBehaviour
         {
             CSingleton<GPGSManager>.Instance.SignIn(delegate (bool args)
             {
-                if (args)
-                {
-                    CSingleton<PlayerData>.Instance.id = UnityEngine.Social.localUser.id;
-                    callback();
-                }
+                CSingleton<PlayerData>.Instance.id = UnityEngine.Social.localUser.id;
+                callback();
             });
         }
         else
@@ -98,7 +76,6 @@ public class OptionManager : MonoBehaviour
     {
         ObscuredPrefs.SetBool("SoundFlag", ObscuredPrefs.GetBool("SoundFlag") == false ? true : false);
         SoundGM.Instance.Mute(ObscuredPrefs.GetBool("SoundFlag") == false ? false : true);
-        SetSoundObj();
         SoundGM.Instance.CallSound_1();
     }
 
