@@ -215,11 +215,17 @@ public class DailyTests : GameTest
         Engine.Run(1.5f);
         Assert.True(Active("TipGm.Take1_1"));
         Assert.Equal(0f, Time.timeScale);
+        Tap("TipGm.EndTuto");                                                 // its close hides it and time runs
+        Assert.False(Active("TipGm.Take1_1"));
+        float time = Time.time;
+        Engine.Run(1f);
+        Assert.True(Time.time > time);
 
         Player.Stage = 2;
         Tap("Tutorial.TutoCheck");
         Assert.Equal(1, (int)Player.NewTuto);
         Assert.True(Active("TipGm.Take1_5"));
+        Assert.Equal(0f, Time.timeScale);
 
         Player.Stage = Player.BestStage = 11;
         Tap("Tutorial.TutoCheck");
@@ -227,6 +233,7 @@ public class DailyTests : GameTest
         Assert.False(Active("Tutorial._Shop10Lock"));
         Assert.False(Active("TipGm.Take12"));                                 // waits for the tip before it
         Tap("TipGm.EndTuto");
+        Assert.False(Active("TipGm.Take1_5"));
         Assert.True(Active("TipGm.Take12"));
 
         Player.Stage = Player.BestStage = 201;
@@ -240,6 +247,7 @@ public class DailyTests : GameTest
         Tap("Tutorial.TutoCheck");                                            // a stage's tip comes once
         Assert.Equal(14, (int)Player.NewTuto);
         Tap("TipGm.EndTuto");
+        Assert.True(Time.timeScale > 0);                                      // no tip left: time runs again
         Assert.True(errors == Engine.ExceptionCount, Engine.LastException?.ToString());
     }
 }

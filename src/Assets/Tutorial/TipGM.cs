@@ -69,7 +69,7 @@ public class TipGm : MonoBehaviour
     {
         Vector3 vec3_temp = Team.transform.position;
         yield return new WaitForSeconds(1f);
-        Take1_1.SetActive(true);
+        AddCallBack(Take1_1);
         Time.timeScale = 0;
     }
 
@@ -78,6 +78,7 @@ public class TipGm : MonoBehaviour
         
         if (m_TutoCallback.Count > 0)
         {
+            m_TutoCallback[0].SetActive(false);
             m_TutoCallback.RemoveAt(0);
         }
         StartCallback();
@@ -88,6 +89,10 @@ public class TipGm : MonoBehaviour
         if (m_TutoCallback.Count > 0)
         {
             m_TutoCallback[0].SetActive(true);
+        }
+        else
+        {
+            Time.timeScale = Enemy.Instance.RunTimeScale > 0 ? Enemy.Instance.RunTimeScale : 1;
         }
     }
 
