@@ -15,9 +15,9 @@ public static class Host
         "IdleGameManager", "AppState", "Enemy", "Menu", "MemoryPool", "Item", "Shop", "Sword", "Pet", "Relic",
         "TeamSkillGM", "Tutorial", "TipGm", "Notice", "PetTopTap", "ServerBrigde", "GrowUpPack23",
         "BangchiGM", "TournamentManager", "PackageManager", "FreeCheck", "CameraShake", "PoolManager", "CpopupManager",
-        "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Rebirth", "Weapon",
+        "InAppPurchaser", "TapjoyGM", "UpgradeGM", "PuchaseGM", "Weapon",
         "CostumeArmorManager", "CostumeSwordManager", "CostumeDetailManager",
-        "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove", "LoginReward",
+        "GrowUpPack", "IgaworksGM", "TNKHandle", "BGMove",
         "CharacterInfoManager", "Detail", "DetailUpgrade", "DetailPet", "ShopDetailManager",
         "CharacterInfoManager/CharacterCareerManager", "CharacterInfoManager/CharacterCollectManager",
         "CharacterInfoManager/CharacterEquipManager",
@@ -75,16 +75,16 @@ public static class Host
         ("ResellRelic.Item", 20), ("DeleteRelic.Item", 20), ("LegendRelicManager.m_CellObj", 5),
         ("AccessoryEnchantManager.m_SelectedRingImage", 4), ("AccessoryEnchantManager.m_CatalystCntLabels", 4),
         ("AccessoryEnchantManager.m_CatalystBlockObj", 4), ("MaterialManager.m_CommentLabel", 3),
-        ("LanguageManager.m_BackImgs", 15), ("Promise.m_GreenV", 3),
+        ("LanguageManager.m_BackImgs", 15),
         ("CharacterCareerManager.m_LevelLabels", 5) };
 
     // Game components each window holds its own of, not the scene's one.
     static readonly string[] OwnedTypes = { "CUIListView", "CharChange" };
 
-    // Scene objects saved hidden until the code shows them (the tutorial's tips): "Component.field".
+    // Scene objects saved hidden until the code shows them (the tutorial's tips, popups): "Component.field".
     static readonly string[] HiddenFields = ("TipGm.Take1_1 TipGm.Take1_5 TipGm.Take1_8 TipGm.Take2 TipGm.Take3 TipGm.Take4 TipGm.Take5 " +
         "TipGm._TakeArmor TipGm._TakeSword TipGm.Take12 TipGm.Take81 TipGm.Take101 TipGm.TakeSpecial TipGm.TakeIngredient " +
-        "TipGm.m_TakeFail TipGm.m_TakeAcc Menu.NoDia").Split(' ');
+        "TipGm.m_TakeFail TipGm.m_TakeAcc Menu.NoDia Menu.RebrithWindow AppState.EXIT IdleGameManager.m_BlockPopup IdleGameManager.m_PetObj").Split(' ');
 
     // The relic numbers of the resell window's slots (ResellRelic.Item[i], in its Btn_1..Btn_20 order).
     static readonly int[] ResellSlots = { 3, 11, 7, 17, 18, 19, 20, 21, 16, 22, 23, 12, 9, 15, 10, 13, 14, 24, 25, 26 };
@@ -102,8 +102,24 @@ public static class Host
         ("BGMove.m_MakSa", c => Sprites(3)), ("BGMove.IMG", c => Sprites(30)), ("BGMove.TIMG", c => Sprites(3)),
         ("GrowUpPack23.GrowUpWindow", c => Window<GrowUpWindow>(c, "GrowUpWindow")),
         ("Menu.Dungeon", c => Window<DungeonManager>(c, "Dungeon")),
+        ("Menu.BTN_Shop1", c => Toggle(c, "BTN_Shop", ((Menu)c).Tap_Shop)),   // the menu's shop tab
+        ("Menu.Tap_Dia", c => Toggle(c, "Tap_Dia", () => Shop.Instance.Tab_Dia())),   // the shop's dia tab
+        ("IdleGameManager.BangChi", c => SceneBangChi(c).gameObject), ("Enemy.bangchi", c => SceneBangChi(c)),
         ("Sword.SwordWindow", c => { GameObject go = Window<SwordWindow>(c, "SwordWindow"); go.tag = "SMW"; return go; }),
     };
+
+    // A tab's toggle under `owner`, running `onChange` when its value changes.
+    static GameObject Toggle(Component owner, string name, Action onChange)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(owner.transform, false);
+        go.AddComponent<UIToggle>().onChange.Add(onChange);
+        return go;
+    }
+
+    // The idle report: one window, saved hidden, that the game manager shows and the enemies count into.
+    static BangChi SceneBangChi(Component owner) =>
+        Engine.AllComponents().OfType<BangChi>().FirstOrDefault() ?? Window<BangChi>(owner, "BangChi").GetComponent<BangChi>();
 
     static int Slot(Component c) => int.Parse(c.gameObject.name.Substring("Item".Length));
 
@@ -173,33 +189,54 @@ public static class Host
             ?? throw new ArgumentException("no " + component + (hash >= 0 ? "#" + n : "") + " in the scene");
     }
 
-    public static void Tap(string target)
+    // With `button`, the method takes the button's GameObject, named `button` (NGUI passes it; its name is the choice).
+    public static void Tap(string target, string button = null)
     {
-        int dot = target.LastIndexOf('.');
-        Component c = Find(target.Substring(0, dot));
-        MethodInfo m = c.GetType().GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes)
-            ?? throw new ArgumentException("no public method " + target);
-        m.Invoke(c, null);
+        Call(target, button);
         Engine.Frame();
     }
 
-    // A toggle's tap: UIToggle.current is the toggle named `name`, holding `value`.
+    static void Call(string target, string button)
+    {
+        int dot = target.LastIndexOf('.');
+        Component c = Find(target.Substring(0, dot));
+        MethodInfo m = c.GetType().GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance, button == null ? Type.EmptyTypes : new[] { typeof(GameObject) })
+            ?? throw new ArgumentException("no public method " + target);
+        m.Invoke(c, button == null ? null : new object[] { new GameObject(button) });
+    }
+
+    // A toggle's tap: UIToggle.current is the toggle named `name`, holding `value`, while its handler runs.
     public static void Toggle(string target, string name, bool value)
     {
         UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
         toggle.value = value;
         UIToggle.current = toggle;
-        Tap(target);
+        try { Call(target, null); }
+        finally { UIToggle.current = null; }
+        Engine.Frame();
     }
 
     // "Component.member": a field's or property's value (a label's text, an object's active state).
     public static string Show(string target)
     {
+        object v = Member(target);
+        return v is UILabel l ? l.text : v is GameObject g ? (g.activeSelf ? "active" : "inactive") : v?.ToString() ?? "null";
+    }
+
+    // "Component.field": shows the scene object the field holds (a tab's panel that NGUI's toggle would show).
+    public static void Open(string target)
+    {
+        object v = Member(target);
+        (v as GameObject ?? ((Component)v).gameObject).SetActive(true);
+        Engine.Frame();
+    }
+
+    static object Member(string target)
+    {
         int dot = target.LastIndexOf('.');
         Component c = Find(target.Substring(0, dot));
         string name = target.Substring(dot + 1);
         const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        object v = c.GetType().GetField(name, all)?.GetValue(c) ?? c.GetType().GetProperty(name, all)?.GetValue(c);
-        return v is UILabel l ? l.text : v is GameObject g ? (g.activeSelf ? "active" : "inactive") : v?.ToString() ?? "null";
+        return c.GetType().GetField(name, all)?.GetValue(c) ?? c.GetType().GetProperty(name, all)?.GetValue(c);
     }
 }

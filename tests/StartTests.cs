@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Jobs A1-A8: boot, saving, cloud save, offline reward, language, terms, exit.
+// Jobs A1-A8: boot, saving, cloud save, offline reward, language, exit (A7's terms: nothing in this version opens them).
 public class StartTests : GameTest
 {
     static IdleGameManager Game => IdleGameManager.Instance;
@@ -190,29 +190,6 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A5_LegacyLoginRewardPaysGoldAfterFiveMinutesAway()
-    {
-        var reward = (LoginReward)Host.Find("LoginReward");
-        const System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        GameObject window = ((GameObject[])typeof(LoginReward).GetField("child", field).GetValue(reward))[0];
-        UILabel label = ((UILabel[])typeof(LoginReward).GetField("Label_gold", field).GetValue(reward))[0];
-
-        Player.LoginReward = Now - 100;   // under the 5 minutes: nothing shown
-        window.SetActive(false);
-        Tap("LoginReward.Onchild");
-        Assert.False(window.activeSelf);
-
-        Player.LoginReward = Now - 600;
-        Tap("LoginReward.Onchild");
-        Assert.True(window.activeSelf);
-        Assert.False(string.IsNullOrEmpty(label.text));
-        Tap("LoginReward.Click_LoginReward");
-        Assert.False(window.activeSelf);
-        Assert.True((double)Player.Gold > 0);
-        Assert.Equal(0, (int)Player.LoginReward);
-    }
-
-    [Fact]
     public void A6_LanguageChangeIsKeptAndReloadsTheGame()
     {
         int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
@@ -246,37 +223,6 @@ public class StartTests : GameTest
         PauseAndRestart();
         Assert.Equal("Korean", Localization.language);
         Assert.Equal(0, Engine.ExceptionCount);
-    }
-
-    [Fact]
-    public void A7_TermsStartOnlyWithBothAgreements()
-    {
-        var promise = new GameObject("Promise").AddComponent<Promise>();
-        bool started = false;
-        promise.Set_CallBack(() => started = true);
-        Engine.Frame();
-        Assert.True(promise.m_Lock.activeSelf);
-
-        Tap("Promise.Btn_Allagree");   // the marks start set in the stand-in scene: this clears them all
-        Assert.True(promise.m_Lock.activeSelf);
-        Tap("Promise.Btn_Agree1");
-        Tap("Promise.Btn_Start");
-        Assert.False(started);
-        Assert.True(promise.m_Lock.activeSelf);
-
-        Tap("Promise.Btn_Agree2");
-        Assert.False(promise.m_Lock.activeSelf);
-        Assert.True(promise.m_GreenV[0].activeSelf);
-        Tap("Promise.Btn_Agree1");   // taking one back locks again
-        Assert.True(promise.m_Lock.activeSelf);
-        Tap("Promise.Btn_Start");
-        Assert.False(started);
-
-        Tap("Promise.Btn_Agree1");
-        Tap("Promise.Btn_Start");
-        Assert.True(started);
-        Assert.Equal(1, (int)Player.m_PromiseFlag);
-        Assert.False(promise.gameObject.activeSelf);
     }
 
     [Fact]

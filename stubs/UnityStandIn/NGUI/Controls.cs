@@ -1,5 +1,6 @@
 // Stand-in for NGUI's controls (buttons, toggles, progress bars, grids, tables, scroll views, sprite animation):
-// they keep their state; taps are delivered by the host to the wired methods, with UIToggle.current set for a toggle.
+// they keep their state; taps are delivered by the host to the wired methods, with UIToggle.current set for a toggle
+// (also while a toggle's onChange runs when its value changes).
 using UnityEngine;
 
 public class UIWidgetContainer : MonoBehaviour
@@ -19,7 +20,24 @@ public class UIToggle : UIWidgetContainer
     // The toggle whose change handler is running.
     public static UIToggle current;
 
-    public bool value;
+    // NGUI's onChange (EventDelegates the scene wires): run when the value changes, with current set to this toggle.
+    public readonly System.Collections.Generic.List<System.Action> onChange = new System.Collections.Generic.List<System.Action>();
+
+    private bool mIsActive;
+
+    public bool value
+    {
+        get => mIsActive;
+        set
+        {
+            if (mIsActive == value) return;
+            mIsActive = value;
+            if (current != null) return;   // as NGUI: not from inside another toggle's handler
+            current = this;
+            try { foreach (System.Action handler in onChange) handler(); }
+            finally { current = null; }
+        }
+    }
 }
 
 public class UIProgressBar : UIWidgetContainer
