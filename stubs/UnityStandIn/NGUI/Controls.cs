@@ -32,10 +32,10 @@ public class UIToggle : UIWidgetContainer
         {
             if (mIsActive == value) return;
             mIsActive = value;
-            if (current != null) return;   // as NGUI: not from inside another toggle's handler
+            UIToggle previous = current;
             current = this;
-            try { foreach (System.Action handler in onChange) handler(); }
-            finally { current = null; }
+            foreach (System.Action handler in onChange) handler();
+            current = previous;
         }
     }
 }
