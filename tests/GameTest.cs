@@ -25,7 +25,7 @@ public abstract class GameTest : IDisposable
     // A new boot on the same save, as the next start of the app.
     protected static void Reboot() => Host.Boot();
 
-    protected static void Tap(string target) => Host.Tap(target);
+    protected static void Tap(string target, string button = null) => Host.Tap(target, button);
 
     public void Dispose()
     {
