@@ -6,7 +6,6 @@ namespace UnityEngine.SocialPlatforms
     {
         string id { get; }
         string userName { get; }
-        bool authenticated { get; }
     }
 }
 

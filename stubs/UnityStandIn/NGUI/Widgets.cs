@@ -61,12 +61,9 @@ public class UIAtlas : MonoBehaviour
 public class UIPanel : UIRect
 {
     public Vector2 clipOffset;
-    public float clipX, clipY, clipWidth, clipHeight;
 
-    public void SetRect(float x, float y, float width, float height)
-    {
-        clipX = x; clipY = y; clipWidth = width; clipHeight = height;
-    }
+    // NGUI sets the clipping region here; nothing is clipped here.
+    public void SetRect(float x, float y, float width, float height) { }
 }
 
 public class UIRoot : MonoBehaviour

@@ -55,22 +55,13 @@ namespace SimpleJSON
             set { kind = Kind.Object; fields[key] = value; }
         }
 
-        public JSONNode this[int index]
-        {
-            get => index >= 0 && index < items.Count ? items[index] : new JSONNode(Kind.Missing);
-            set { if (index >= 0 && index < items.Count) items[index] = value; else Add(value); }
-        }
+        public JSONNode this[int index] => index >= 0 && index < items.Count ? items[index] : new JSONNode(Kind.Missing);
 
         public void Add(string key, JSONNode node) => this[key] = node;
-        public void Add(JSONNode node) { kind = Kind.Array; items.Add(node); }
 
         public int Count => kind == Kind.Object ? fields.Count : kind == Kind.Array ? items.Count : 0;
 
-        public string Value
-        {
-            get => kind == Kind.Object || kind == Kind.Array ? "" : value;
-            set { kind = Kind.String; this.value = value; }
-        }
+        public string Value => kind == Kind.Object || kind == Kind.Array ? "" : value;
 
         public double AsDouble
         {
@@ -79,7 +70,7 @@ namespace SimpleJSON
         }
 
         public int AsInt { get => (int)AsDouble; set => AsDouble = value; }
-        public float AsFloat { get => (float)AsDouble; set => AsDouble = value; }
+        public float AsFloat => (float)AsDouble;
 
         public bool AsBool
         {
@@ -88,7 +79,6 @@ namespace SimpleJSON
         }
 
         public static implicit operator JSONNode(string s) => s == null ? new JSONNode(Kind.Null) : new JSONNode(Kind.String, s);
-        public static implicit operator string(JSONNode n) => n == null ? null : n.Value;
         public static implicit operator JSONNode(int n) => new JSONNode(Kind.Number) { AsInt = n };
         public static implicit operator JSONNode(double n) => new JSONNode(Kind.Number) { AsDouble = n };
 

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine's built-in components and assets (Unity is not here): they keep what the game sets
 // on them and do no rendering, physics or animation.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -15,8 +13,7 @@ namespace UnityEngine
                 return null;
             }
         }
-        public float orthographicSize { get; set; } = 1f;
-        public int cullingMask { get; set; } = -1;
+        public float orthographicSize { get; } = 1f;
         // Viewport (0..1) <-> world with the camera's orthographic view centred on its position.
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
@@ -32,26 +29,20 @@ namespace UnityEngine
         }
     }
 
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     public class Animator : Behaviour
     {
-        public readonly Dictionary<string, bool> Bools = new Dictionary<string, bool>();   // stand-in only
-        public readonly List<string> Triggers = new List<string>();                        // stand-in only: in order set
         public float speed { get; set; } = 1f;
         public AnimatorUpdateMode updateMode { get; set; }
-        public void SetTrigger(string name) => Triggers.Add(name);
-        public void ResetTrigger(string name) => Triggers.Remove(name);
-        public void SetBool(string name, bool value) => Bools[name] = value;
-        public bool GetBool(string name) => Bools.TryGetValue(name, out bool v) && v;
-        public void Play(string stateName) { }
+        public void SetTrigger(string name) { }
+        public void SetBool(string name, bool value) { }
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
         public void AddForce(Vector3 force) => velocity += force;
         public void AddForceAtPosition(Vector3 force, Vector3 position) => velocity += force;
     }
@@ -59,47 +50,30 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
-    public class BoxCollider : Collider
-    {
-        public Vector3 size { get; set; } = Vector3.one;
-        public Vector3 center { get; set; }
-    }
+    public class BoxCollider : Collider { }
 
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
-        public Material material { get; set; } = new Material();
-        public Material[] materials { get; set; } = new Material[0];
-        public int sortingOrder { get; set; }
+        public Material[] materials { get; } = new Material[0];
     }
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
     }
 
     public class ParticleSystem : Component
     {
-        public float SimulatedTime;   // stand-in only
-        public void Simulate(float t, bool withChildren, bool restart) => SimulatedTime = restart ? t : SimulatedTime + t;
-        public void Simulate(float t) => Simulate(t, true, true);
-        public void Play() { }
-        public void Stop() { }
+        public void Simulate(float t, bool withChildren, bool restart) { }
     }
 
     public class Material : Object
     {
         public int renderQueue { get; set; } = 2000;
-        public Color color { get; set; } = Color.white;
     }
     public class Sprite : Object { }
-    public class Texture : Object { public int width { get; set; } public int height { get; set; } }
-    public class Texture2D : Texture { }
-    public class AudioClip : Object { public float length { get; set; } }
     public class TextAsset : Object
     {
         public byte[] bytes { get; internal set; } = new byte[0];

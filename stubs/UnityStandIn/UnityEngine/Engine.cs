@@ -29,7 +29,7 @@ namespace UnityEngine
         public static Exception LastException;
 
         static readonly Dictionary<string, string[]> s_Scenes = new Dictionary<string, string[]>();
-        static readonly Dictionary<string, object> s_Prefabs = new Dictionary<string, object>();   // path -> Type or type name
+        static readonly Dictionary<string, string> s_Prefabs = new Dictionary<string, string>();   // path -> type name
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Component> s_Components = new List<Component>();
         static readonly List<MonoBehaviour> s_NotStarted = new List<MonoBehaviour>();
@@ -46,12 +46,10 @@ namespace UnityEngine
         internal static double s_Time, s_RealTime, s_LevelLoadTime;
 
         public static void RegisterScene(string name, params string[] rootComponentTypeNames) => s_Scenes[name] = rootComponentTypeNames;
-        public static void RegisterPrefab(string path, Type componentType) => s_Prefabs[path] = componentType;
         public static void RegisterPrefab(string path, string componentTypeName) => s_Prefabs[path] = componentTypeName;
         // A prefab saved with its root inactive: instances stay inactive (no Awake/OnEnable) until something shows them.
         public static readonly HashSet<string> InactivePrefabs = new HashSet<string>();
-        internal static Type PrefabType(string path) =>
-            !s_Prefabs.TryGetValue(path, out object t) ? null : t as Type ?? FindType((string)t);
+        internal static Type PrefabType(string path) => !s_Prefabs.TryGetValue(path, out string t) ? null : FindType(t);
 
         public static void Reset()
         {
@@ -67,7 +65,6 @@ namespace UnityEngine
             Input.s_Pressed.Clear();
             Application.loadedLevelName = "";
             Application.LastOpenedUrl = null;
-            Application.QuitCalled = false;
             ExceptionCount = 0;
             LastException = null;
         }
@@ -226,14 +223,6 @@ namespace UnityEngine
             go.m_Destroyed = true;
             s_Objects.Remove(go);
             foreach (Transform child in go.transform.m_Children.ToArray()) MarkDestroyed(child.gameObject);
-        }
-
-        internal static IEnumerable<Component> InChildren(GameObject go, bool includeInactive)
-        {
-            if (!includeInactive && !go.ActiveChain) yield break;
-            foreach (Component c in go.m_Components.ToArray()) if (!c.m_Destroyed) yield return c;
-            foreach (Transform child in go.transform.m_Children.ToArray())
-                foreach (Component c in InChildren(child.gameObject, includeInactive)) yield return c;
         }
 
         // First component of the type in the scene (active objects only, as Unity's FindObjectOfType).

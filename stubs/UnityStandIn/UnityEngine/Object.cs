@@ -26,8 +26,6 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static Object Instantiate(Object original) => Engine.Clone(original);
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = (T)Engine.Clone(original);
@@ -36,16 +34,8 @@ namespace UnityEngine
             t.rotation = rotation;
             return copy;
         }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T copy = (T)Engine.Clone(original);
-            Engine.GameObjectOf(copy).transform.SetParent(parent, false);
-            return copy;
-        }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
-        public static void Destroy(Object obj, float t) => Engine.Destroy(obj);
-        public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = Engine.GameObjectOf(target);
@@ -53,13 +43,6 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type) => Engine.FindLive(type, false);
         public static T FindObjectOfType<T>() where T : Object => (T)Engine.FindLive(typeof(T), false);
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var list = new List<T>();
-            foreach (Component c in Engine.AllComponents())
-                if (c is T t && c.gameObject.activeInHierarchy) list.Add(t);
-            return list.ToArray();
-        }
     }
 
     public sealed class GameObject : Object
@@ -79,10 +62,6 @@ namespace UnityEngine
             m_Transform = new Transform();
             Engine.AddObject(this, m_Transform);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform => m_Transform;
         public GameObject gameObject => this;
@@ -93,7 +72,6 @@ namespace UnityEngine
         internal bool ActiveChain => m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.ActiveChain);
         internal bool InScene => !m_Destroyed && !m_Transform.root.gameObject.m_Prefab;
         public bool activeInHierarchy => !m_Destroyed && ActiveChain && InScene;
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -114,41 +92,9 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components) if (c.GetType().Name == type) return c;
-            return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in m_Components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            foreach (Component c in Engine.InChildren(this, includeInactive))
-                if (type.IsInstanceOfType(c)) return c;
-            return m_Placeholder ? GetComponent(type) : null;
-        }
-        public T GetComponentInChildren<T>(bool includeInactive = false) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            foreach (Component c in Engine.InChildren(this, includeInactive)) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                foreach (Component c in t.gameObject.m_Components) if (c is T found) return found;
-            return default;
-        }
 
         public static GameObject Find(string name) => Engine.Find(name);
         public static GameObject FindWithTag(string tag) => Engine.FindWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) => Engine.FindWithTag(tag);
     }
 
     public class Component : Object
@@ -156,15 +102,8 @@ namespace UnityEngine
         internal GameObject m_GameObject;
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject?.transform;
-        public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
         public bool CompareTag(string t) => m_GameObject.tag == t;
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-        public Component GetComponentInChildren(Type type) => m_GameObject.GetComponentInChildren(type);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -182,7 +121,6 @@ namespace UnityEngine
                     Engine.Send(mb, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => m_Enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -198,6 +136,5 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, co => co == routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, co => co.m_Routine == routine);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, co => true);
-        public static void print(object message) => Debug.Log(message);
     }
 }

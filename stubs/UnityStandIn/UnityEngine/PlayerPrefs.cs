@@ -28,7 +28,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") => Values.Strings.TryGetValue(key, out string v) ? v : defaultValue;
         public static bool HasKey(string key) => Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
         public static void DeleteKey(string key) { Values.Ints.Remove(key); Values.Floats.Remove(key); Values.Strings.Remove(key); }
-        public static void DeleteAll() => s_Store = new Store();
 
         public static void Save()
         {

@@ -13,7 +13,6 @@ namespace UnityEngine
         static readonly string[] s_Extensions = { ".xml", ".txt", ".json", ".bytes" };
 
         public static Object Load(string path) => Load(path, null);
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type type)
         {
             string key = path + "|" + type;

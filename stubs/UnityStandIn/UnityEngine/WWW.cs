@@ -12,24 +12,18 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
         public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
-        public byte[] data => new FormUrlEncodedContent(m_Fields).ReadAsByteArrayAsync().Result;
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
-        public string url { get; }
         public string error { get; }
         public byte[] bytes { get; } = new byte[0];
         public string text => error != null ? "" : Encoding.UTF8.GetString(bytes);
-        public bool isDone => true;
-        public float progress => 1f;
 
-        public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             string server = Environment.GetEnvironmentVariable("GAME_SERVER");
             if (string.IsNullOrEmpty(server)) { error = "Cannot connect to destination host (GAME_SERVER is not set)"; return; }
             string path = Uri.TryCreate(url, UriKind.Absolute, out Uri u) ? u.PathAndQuery : "/" + url.TrimStart('/');
@@ -42,8 +36,5 @@ namespace UnityEngine
             }
             catch (Exception e) { error = e.GetBaseException().Message; }
         }
-
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s);
-        public void Dispose() { }
     }
 }
