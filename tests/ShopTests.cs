@@ -139,11 +139,11 @@ public class ShopTests : GameTest
         Assert.Equal(Text("str_growup_middle"), preview.m_Title_name.text);
         Assert.Equal("65,000", preview.m_Dia.text);
 
-        Tap("Shop.Btn_Buy_Grow");
+        Tap("GrowUpPack23.Btn_BuyOK");
         Assert.Equal(0, (int)Player.GrowUpPack2);
 
         StandInStore.AnswerPaid("growup2");
-        Tap("Shop.Btn_Buy_Grow");
+        Tap("GrowUpPack23.Btn_BuyOK");
         Assert.Equal(2000, (int)Player.Dia);
         Assert.Equal(500, (int)Player.Honor);
         Assert.InRange((float)Player.Bufftime2, 1790f, 1800f);
