@@ -1,5 +1,6 @@
 // Stand-in for the game's PHP servers (they are not here): a loopback HTTP server that answers each path the game posts to,
 // computing the JSON reply from the form fields and the state it keeps in memory per user id (no persistence). Days are UTC days.
+// Its operators' calls (mail, month packs, tournament rounds) come on the paths operator/..., or from the tests through the hooks.
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -27,6 +28,7 @@ public sealed class GameServerStandIn : IDisposable
     class Entry { public bool IsTeam, Exited, Rewarded; public string UserId, Nation, JoinDate, Group; public JsonObject UserData; public int Stage, Order; public long End; public Team Team; }
 
     const int GroupSize = 50, TeamSize = 5, TeamsPerGroup = 10, PostDays = 30, PackDays = 30;
+    static readonly int[] RoundHours = { 12, 18, 21 };   // the game's rounds (TimeManager): an hour each from these hours of the UTC day
     const string LatestVersion = "6.1.1";   // PlayerData.m_GameVersion of this build
     static readonly Dictionary<string, string> Continents = "america:us ca mx br ar cl co pe|europe:gb de fr es it ru nl pl se pt tr|africa:za eg ng ke ma|oceania:au nz"
         .Split('|').SelectMany(g => g.Split(':')[1].Split(' ').Select(c => (c, g.Split(':')[0]))).ToDictionary(x => x.c, x => x.Item2);
@@ -39,7 +41,7 @@ public sealed class GameServerStandIn : IDisposable
     readonly List<(int idx, long start, long end)> events = new();
     readonly List<Entry> entries = new();
     readonly List<Team> teams = new();
-    readonly long[][] schedule = new long[2][];   // [0] personal, [1] team: {start, end}; null = today, UTC midnight to midnight
+    readonly long[][] schedule = new long[2][];   // [0] personal, [1] team: {start, end}; null = the game's rounds
 
     public string Url { get; private set; }
 
@@ -79,9 +81,10 @@ public sealed class GameServerStandIn : IDisposable
         }
     }
 
+    // A month pack bought `daysAgo` days ago; today's daily data is given again at the next start, so today's reward is paid.
     public void AddMonthlyPack(string userId, bool dia, int daysAgo = 0)
     {
-        lock (gate) { if (dia) U(userId).DiaPack = DateTime.UtcNow.Date.AddDays(-daysAgo); else U(userId).HonorPack = DateTime.UtcNow.Date.AddDays(-daysAgo); }
+        lock (gate) { if (dia) U(userId).DiaPack = DateTime.UtcNow.Date.AddDays(-daysAgo); else U(userId).HonorPack = DateTime.UtcNow.Date.AddDays(-daysAgo); U(userId).DailyDate = ""; }
     }
 
     public void BlockUser(string userId) { lock (gate) U(userId).Blocked = true; }
@@ -159,6 +162,10 @@ public sealed class GameServerStandIn : IDisposable
             case "dungeon/team/rank/rank_tournament_group.php": return TeamMembers(id, f);
             case "dungeon/personal_tournament/result/receive_reward.php": return Reward(false, id, f);
             case "dungeon/team/result/receive_reward.php": return Reward(true, id, f);
+            // the operators' calls (not the game's): the hooks above
+            case "operator/post": return new() { ["res"] = 1, ["post_id"] = AddPost(id, Int(f, "item_code"), double.TryParse(f.GetValueOrDefault("count"), out double n) ? n : 0) };
+            case "operator/month_pack": AddMonthlyPack(id, f.GetValueOrDefault("dia") == "1", Int(f, "days_ago")); return Res(1);
+            case "operator/round": SetTournamentSchedule(f.GetValueOrDefault("team") == "1", Int(f, "start"), Int(f, "end")); return Res(1);
             default: return null;
         }
     }
@@ -299,10 +306,12 @@ public sealed class GameServerStandIn : IDisposable
     JsonObject TeamRow(Team t, int rank, Entry me) => new() { ["idx"] = t.Idx, ["team_name"] = t.Continent, ["team_continent"] = t.Group, ["name_idx"] = t.NameIdx,
                                                               ["stage"] = Score(t), ["rank"] = rank, ["my_team"] = t == me.Team ? 1 : 0 };
 
+    // The round open now, else the next one.
     long[] Window(bool team)
     {
         long midnight = Now() - Now() % 86400;
-        return schedule[team ? 1 : 0] ?? new[] { midnight, midnight + 86400 };
+        long start = RoundHours.Select(h => midnight + h * 3600L).FirstOrDefault(s => Now() < s + 3600, midnight + 86400 + RoundHours[0] * 3600L);
+        return schedule[team ? 1 : 0] ?? new[] { start, start + 3600 };
     }
 
     // ---- small helpers ----
