@@ -178,8 +178,14 @@ public static class Host
         }
         Engine.Reset();
         Engine.LoadFirstScene("TempScene");
-        for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
+        UntilMainScene();
         Engine.Run(1f);
+    }
+
+    // Frames until TempScene has loaded the data and the user and moved on to MainScene.
+    public static void UntilMainScene()
+    {
+        for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
     }
 
     // "Component.Method" or "Component#N.Method" (the N-th live one, from 0): calls the public parameterless method.

@@ -109,7 +109,7 @@ public class StartTests : GameTest
         Popup.OnClickOkBtn();
         Engine.Frame();
         Assert.Equal("TempScene", Application.loadedLevelName);
-        for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
+        Host.UntilMainScene();
         Assert.Equal(4242d, (double)Player.Gold);
         Assert.Equal(33, (int)Player.Stage);
         Assert.Equal(9, (int)Player.KPower);
@@ -235,7 +235,7 @@ public class StartTests : GameTest
         Assert.Equal(korean, (int)ObscuredPrefs.GetInt("language_idx"));
         Engine.Frame();
         Assert.Equal("TempScene", Application.loadedLevelName);
-        for (int i = 0; i < 600 && Application.loadedLevelName != "MainScene"; i++) Engine.Frame();
+        Host.UntilMainScene();
         Assert.Equal("MainScene", Application.loadedLevelName);
 
         Tap("IdleGameManager.OpenOption");

@@ -28,9 +28,8 @@ public class OptionManager : MonoBehaviour
     private void ShowPopup(string key, Action callback)
     {
         IdleGameManager.Instance.cpopup.SetBtnLabel(string.Empty, string.Empty, CSingleton<StringManager>.Instance.GetString("Popup_CONFIRM"));
-        IdleGameManager.Instance.cpopup.Init(CPopup.TYPE.CONFIRM, CSingleton<StringManager>.Instance.GetString("popup_title_alert"), CSingleton<StringManager>.Instance.GetString(key), null, null,
-            () => { IdleGameManager.Instance.cpopup.Hide(); if (callback != null) callback(); },
-            () => { IdleGameManager.Instance.cpopup.Hide(); if (callback != null) callback(); });
+        Action close = () => { IdleGameManager.Instance.cpopup.Hide(); if (callback != null) callback(); };
+        IdleGameManager.Instance.cpopup.Init(CPopup.TYPE.CONFIRM, CSingleton<StringManager>.Instance.GetString("popup_title_alert"), CSingleton<StringManager>.Instance.GetString(key), null, null, close, close);
     }
 
     #region Button Event
@@ -74,8 +73,9 @@ public class OptionManager : MonoBehaviour
 
     public void OnClickSoundBtn()
     {
-        ObscuredPrefs.SetBool("SoundFlag", ObscuredPrefs.GetBool("SoundFlag") == false ? true : false);
-        SoundGM.Instance.Mute(ObscuredPrefs.GetBool("SoundFlag") == false ? false : true);
+        bool mute = !ObscuredPrefs.GetBool("SoundFlag");
+        ObscuredPrefs.SetBool("SoundFlag", mute);
+        SoundGM.Instance.Mute(mute);
         SoundGM.Instance.CallSound_1();
     }
 
