@@ -180,6 +180,20 @@ public class DailyTests : GameTest
         Tap("IdleGameManager.OpenMission");
         Assert.True(Active("MissionItem#4.m_Complete"));
         Assert.Equal(200, (int)Player.MagicPowder);
+
+        Player.BestStage = 11;                                                // stage 10 cleared: "First Steps" (S)
+        Restart();
+        Tap("IdleGameManager.OpenMission");
+        Host.Toggle("MissionManager.OnClickTab", "S", true);
+        int dia = Player.Dia;
+        Tap("MissionItem#0.OnClickBtn");
+        IdleGameManager.Instance.cpopup.OnClickOkBtn();
+        Assert.Equal(dia + 100, (int)Player.Dia);
+        Restart();                                                            // the claim is kept: nothing to claim again
+        Tap("IdleGameManager.OpenMission");
+        Host.Toggle("MissionManager.OnClickTab", "S", true);
+        Assert.True(Active("MissionItem#0.m_Complete"));
+        Assert.Equal(1, (int)Mission("S", 1).OPEN);
         Assert.True(errors == Engine.ExceptionCount, Engine.LastException?.ToString());
     }
 

@@ -829,6 +829,10 @@ public class GameDataManager : MonoBehaviour
                                     isValid = 1;
                                 });
                             }
+                            else
+                            {
+                                isValid = 1;
+                            }
                         });
                     }
                     

@@ -53,6 +53,7 @@ public class MissionManager : MonoBehaviour
 
 			case "P": //자속
 				CSingleton<PlayerData>.Instance.MagicPowder += (int)quest.R_CNT;
+				IdleGameManager.Instance.ResetPowderCnt();
 				break;
 
 			case "LC": //촉매
@@ -69,6 +70,7 @@ public class MissionManager : MonoBehaviour
 		}
 
 		GameDataManager.CompleteMission(no, type);
+		IdleGameManager.Instance.SetMissionNew(CSingleton<DataManager>.Instance.CheckMissionData());
 
 		m_ListView.Reset();
 	}
