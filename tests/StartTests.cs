@@ -210,7 +210,6 @@ public class StartTests : GameTest
     public void A6_OptionWindowLanguageChangeAndSoundOffAreKept()
     {
         int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
-        ObscuredPrefs.SetInt("language_idx", english);
         Tap("IdleGameManager.OpenOption");
         Tap("OptionManager.OnClickLanguageBtn");
         GameObject[] marks = LanguageManager.Instance.m_BackImgs;
@@ -244,6 +243,10 @@ public class StartTests : GameTest
         PauseAndRestart();
         Assert.Equal("Korean", Localization.language);
         Assert.True(SoundGM.Instance.m_Mute);
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickLanguageBtn");
+        Tap("LanguageManager.OnClickBtn", english.ToString());
+        Assert.Equal("언어를 변경하시겠습니까? 게임을 다시 시작합니다.", Popup._msg.text);   // the Korean table's text
         Assert.Equal(0, Engine.ExceptionCount);
     }
 

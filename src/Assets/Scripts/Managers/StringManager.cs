@@ -2,16 +2,22 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-// 게임 텍스트 표 (Resources/Text/StringTable.txt) 와 문자열 도우미
+// 게임 텍스트 표 (Resources/Text/StringTable_언어.txt, 없으면 영어 StringTable.txt) 와 문자열 도우미
 public class StringManager : CSingleton<StringManager>
 {
     private Dictionary<string, string> m_Table = null;
+    private string m_Language = null;
 
     // 한 줄에 키 하나: "키<TAB>텍스트", 텍스트 안의 \n 은 줄바꿈
     private void LoadTable()
     {
         m_Table = new Dictionary<string, string>();
-        TextAsset asset = Resources.Load("Text/StringTable", typeof(TextAsset)) as TextAsset;
+        m_Language = Localization.language;
+        TextAsset asset = Resources.Load("Text/StringTable_" + m_Language, typeof(TextAsset)) as TextAsset;
+        if (asset == null)
+        {
+            asset = Resources.Load("Text/StringTable", typeof(TextAsset)) as TextAsset;
+        }
         foreach (string line in asset.text.Split('\n'))
         {
             string[] parts = line.TrimEnd('\r').Split('\t');
@@ -22,10 +28,10 @@ public class StringManager : CSingleton<StringManager>
         }
     }
 
-    // 없는 키는 키 그대로 보여준다
+    // 없는 키는 키 그대로 보여준다 (언어가 바뀌면 표를 다시 읽는다)
     public string GetString(string key)
     {
-        if (m_Table == null)
+        if (m_Table == null || m_Language != Localization.language)
         {
             LoadTable();
         }

@@ -36,6 +36,8 @@ public class TempSceneManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        GameDataManager.SetLanguage(null);
+
         // Main Title Image
         m_MainTitleImage.sprite2D = Resources.Load("Image/Title/bg" + CSingleton<DataManager>.Instance.m_RandomlyMainImageIdx, typeof(Sprite)) as Sprite;
         m_MainTitleImage.width = 720;
