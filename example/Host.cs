@@ -1,6 +1,7 @@
 // The host's part (Unity's player is not here): registers the game's two scenes and the prefabs its code loads,
 // boots the first scene on the engine stand-in, runs frames and delivers taps to the components' public methods.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -86,7 +87,8 @@ public static class Host
     // Scene objects saved hidden until the code shows them (the tutorial's tips, popups): "Component.field".
     static readonly string[] HiddenFields = ("TipGm.Take1_1 TipGm.Take1_5 TipGm.Take1_8 TipGm.Take2 TipGm.Take3 TipGm.Take4 TipGm.Take5 " +
         "TipGm._TakeArmor TipGm._TakeSword TipGm.Take12 TipGm.Take81 TipGm.Take101 TipGm.TakeSpecial TipGm.TakeIngredient " +
-        "TipGm.m_TakeFail TipGm.m_TakeAcc Menu.NoDia Menu.RebrithWindow AppState.EXIT IdleGameManager.m_BlockPopup IdleGameManager.m_PetObj").Split(' ');
+        "TipGm.m_TakeFail TipGm.m_TakeAcc Menu.NoDia Menu.RebrithWindow AppState.EXIT IdleGameManager.m_BlockPopup IdleGameManager.m_PetObj " +
+        "Notice.m_RewardAcquireObj IdleGameManager.m_MissionNew").Split(' ');
 
     // The relic numbers of the resell window's slots (ResellRelic.Item[i], in its Btn_1..Btn_20 order).
     static readonly int[] ResellSlots = { 3, 11, 7, 17, 18, 19, 20, 21, 16, 22, 23, 12, 9, 15, 10, 13, 14, 24, 25, 26 };
@@ -110,12 +112,17 @@ public static class Host
         ("Sword.SwordWindow", c => { GameObject go = Window<SwordWindow>(c, "SwordWindow"); go.tag = "SMW"; return go; }),
     };
 
+    // The tab toggles wired below; NGUI's tab group turns them off when another menu tab ("BTN_...") is chosen.
+    static readonly List<UIToggle> Tabs = new List<UIToggle>();
+
     // A tab's toggle under `owner`, running `onChange` when its value changes.
     static GameObject Toggle(Component owner, string name, Action onChange)
     {
         var go = new GameObject(name);
         go.transform.SetParent(owner.transform, false);
-        go.AddComponent<UIToggle>().onChange.Add(onChange);
+        UIToggle toggle = go.AddComponent<UIToggle>();
+        toggle.onChange.Add(onChange);
+        Tabs.Add(toggle);
         return go;
     }
 
@@ -177,6 +184,7 @@ public static class Host
             registered = true;
         }
         Engine.Reset();
+        Tabs.Clear();
         Engine.LoadFirstScene("TempScene");
         UntilMainScene();
         Engine.Run(1f);
@@ -216,6 +224,7 @@ public static class Host
     // A toggle's tap: UIToggle.current is the toggle named `name`, holding `value`, while its handler runs.
     public static void Toggle(string target, string name, bool value)
     {
+        if (value && name.StartsWith("BTN_")) foreach (UIToggle tab in Tabs.Where(t => t.name != name)) tab.value = false;
         UIToggle toggle = new GameObject(name).AddComponent<UIToggle>();
         toggle.value = value;
         UIToggle.current = toggle;

@@ -37,6 +37,7 @@ public static class Program
             }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
         }
+        Engine.Pause(true);   // a phone app that is left goes to the background first
         Engine.Quit();
         return 0;
     }

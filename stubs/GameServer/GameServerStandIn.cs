@@ -94,22 +94,26 @@ public sealed class GameServerStandIn : IDisposable
     {
         while (listener.IsListening)
         {
-            HttpListenerContext ctx;
-            try { ctx = listener.GetContext(); } catch (Exception) { return; }
-            Dictionary<string, string> form = new();
-            foreach (string pair in new StreamReader(ctx.Request.InputStream).ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
-            {
-                string[] kv = pair.Split('=', 2);
-                form[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : "";
-            }
-            JsonObject reply;
-            lock (gate) reply = Answer(ctx.Request.Url.AbsolutePath.TrimStart('/'), form);
-            byte[] body = Encoding.UTF8.GetBytes((reply ?? Res(-1)).ToJsonString(Json));
-            ctx.Response.StatusCode = reply == null ? 404 : 200;
-            ctx.Response.ContentType = "application/json";
-            ctx.Response.OutputStream.Write(body);
-            ctx.Response.Close();
+            try { Serve(listener.GetContext()); }
+            catch (Exception) { }   // the listener closed, or a request it answered itself (a POST with no length: 411)
         }
+    }
+
+    void Serve(HttpListenerContext ctx)
+    {
+        ctx.Response.ContentType = "application/json";   // throws first if the listener has answered the request itself
+        Dictionary<string, string> form = new();
+        foreach (string pair in new StreamReader(ctx.Request.InputStream).ReadToEnd().Split('&', StringSplitOptions.RemoveEmptyEntries))
+        {
+            string[] kv = pair.Split('=', 2);
+            form[WebUtility.UrlDecode(kv[0])] = kv.Length > 1 ? WebUtility.UrlDecode(kv[1]) : "";
+        }
+        JsonObject reply;
+        lock (gate) reply = Answer(ctx.Request.Url.AbsolutePath.TrimStart('/'), form);
+        byte[] body = Encoding.UTF8.GetBytes((reply ?? Res(-1)).ToJsonString(Json));
+        ctx.Response.StatusCode = reply == null ? 404 : 200;
+        ctx.Response.OutputStream.Write(body);
+        ctx.Response.Close();
     }
 
     JsonObject Answer(string path, Dictionary<string, string> f)

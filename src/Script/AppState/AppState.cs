@@ -121,6 +121,7 @@ public class AppState : UnityEngine.MonoBehaviour
         pettimesave(true);
         StopAllCoroutines();
         CLogManager.Log("!! GameExit !!");
+        ObscuredPrefs.Save();
         Process.GetCurrentProcess().Kill();
     }
 
