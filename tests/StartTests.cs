@@ -17,6 +17,17 @@ public class StartTests : GameTest
     // A user id of this test's own, so the server's state for it is not shared with other tests.
     static string NewId() { Player.id = "start-" + Guid.NewGuid().ToString("N"); return Player.id; }
 
+    // The option window's cloud load: its popup says the text of `key`, then OK.
+    static void CloudLoad(string key)
+    {
+        Tap("IdleGameManager.OpenOption");
+        Tap("OptionManager.OnClickLoadBtn");
+        Engine.Run(0.5f);
+        Assert.Equal(StringManager.Instance.GetString(key), Popup._msg.text);
+        Popup.OnClickOkBtn();
+        Engine.Frame();
+    }
+
     [Fact]
     public void A1_FirstStartCreatesTheUserAndALaterStartRestoresIt()
     {
@@ -102,12 +113,7 @@ public class StartTests : GameTest
         File.Delete(Path.Combine(Engine.PrefsFolder, "prefs.json"));
         Reboot();
         Assert.Equal(0d, (double)Player.Gold);
-        Tap("IdleGameManager.OpenOption");
-        Tap("OptionManager.OnClickLoadBtn");
-        Engine.Run(0.5f);
-        Assert.Equal(StringManager.Instance.GetString("str_option_cloud_load"), Popup._msg.text);
-        Popup.OnClickOkBtn();
-        Engine.Frame();
+        CloudLoad("str_option_cloud_load");
         Assert.Equal("TempScene", Application.loadedLevelName);
         Host.UntilMainScene();
         Assert.Equal(4242d, (double)Player.Gold);
@@ -121,12 +127,7 @@ public class StartTests : GameTest
     {
         NewId();
         Player.Gold = 55;
-        Tap("IdleGameManager.OpenOption");
-        Tap("OptionManager.OnClickLoadBtn");
-        Engine.Run(0.5f);
-        Assert.Equal(StringManager.Instance.GetString("str_option_cloud_empty"), Popup._msg.text);
-        Popup.OnClickOkBtn();
-        Engine.Frame();
+        CloudLoad("str_option_cloud_empty");
         Assert.Equal("MainScene", Application.loadedLevelName);
         Assert.Equal(55d, (double)Player.Gold);
     }

@@ -15,6 +15,7 @@ namespace UnityEngine
         public static int DefaultArrayLength = 30;
         // Arrays and lists the scenes hold with fewer elements: "Type.field" -> length (the host names them).
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        static int LengthOf(Type type, FieldInfo f) => ArrayLengths.TryGetValue(type.Name + "." + f.Name, out int n) ? n : DefaultArrayLength;
         // Game components each owner holds its own of (a list view), not the scene's one (the host names them).
         public static readonly HashSet<string> OwnedTypes = new HashSet<string>();
         // Values the scenes hold in serialized fields: "DeclaringType.field" -> value for the component being wired.
@@ -287,7 +288,7 @@ namespace UnityEngine
                     if (ft.IsArray && Wirable(ft.GetElementType()))
                     {
                         var arr = (Array)value;
-                        if (arr == null || arr.Length == 0) arr = Array.CreateInstance(ft.GetElementType(), ArrayLengths.TryGetValue(type.Name + "." + f.Name, out int n) ? n : DefaultArrayLength);
+                        if (arr == null || arr.Length == 0) arr = Array.CreateInstance(ft.GetElementType(), LengthOf(type, f));
                         for (int i = 0; i < arr.Length; i++)
                             if (arr.GetValue(i) == null) arr.SetValue(MakeFor(c, f.Name + i, ft.GetElementType()), i);
                         f.SetValue(c, arr);
@@ -296,7 +297,7 @@ namespace UnityEngine
                     {
                         var list = (IList)(value ?? Activator.CreateInstance(ft));
                         if (list.Count == 0)
-                            for (int i = 0, n = ArrayLengths.TryGetValue(type.Name + "." + f.Name, out int m) ? m : DefaultArrayLength; i < n; i++) list.Add(MakeFor(c, f.Name + i, ft.GetGenericArguments()[0]));
+                            for (int i = 0, n = LengthOf(type, f); i < n; i++) list.Add(MakeFor(c, f.Name + i, ft.GetGenericArguments()[0]));
                         f.SetValue(c, list);
                     }
                     else if (value == null && Wirable(ft))
