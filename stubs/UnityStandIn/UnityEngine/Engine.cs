@@ -198,7 +198,7 @@ namespace UnityEngine
             if (ReferenceEquals(o, null) || o.m_Destroyed || o is Transform) return;
             if (o is GameObject go)
             {
-                if (go.activeInHierarchy) ActivationChanged(go, false);
+                if (go.activeInHierarchy) { go.m_ActiveSelf = false; ActivationChanged(go, false); }   // OnDisable, coroutines stopped
                 go.transform.SetParent(null);
                 MarkDestroyed(go);
             }
