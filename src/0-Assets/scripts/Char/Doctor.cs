@@ -641,15 +641,15 @@ public class Doctor : HomeTeam
         ObscuredDouble obscuredDouble5 = 0.0;
         if (CSingleton<PlayerData>.Instance.Bufftime2 != 0f)
         {
-            obscuredDouble2 = this.AttackPower * 2.0;
+            obscuredDouble2 = this.Fhealth * 2.0;
         }
         if (CSingleton<PlayerData>.Instance.Bufftime3 != 0f)
         {
-            obscuredDouble3 = this.AttackPower * 4.0;
+            obscuredDouble3 = this.Fhealth * 4.0;
         }
         if (CSingleton<PlayerData>.Instance.Bufftime4 != 0f)
         {
-            obscuredDouble4 = this.AttackPower * 8.0;
+            obscuredDouble4 = this.Fhealth * 8.0;
         }
         if (!CSingleton<DataManager>.Instance.m_BangchiKingOpen)
         {
