@@ -43,12 +43,12 @@ public class EquipmentTests : GameTest
         Tap("Sword.OpenMakeWindowK");
         Tap("Sword.Catal_Low");
         Assert.Equal("Success rate 100%", Host.Show("Sword.m_Label_Rate"));   // 94 + 10, capped
-        // Too few materials: a failure; nothing but the chosen catalyst is spent.
+        // Too few materials: no attempt; nothing is spent, the chosen catalyst neither.
         Tap("Sword.OnClickAdYesBtn");
         Assert.Equal(0, (int)Player.KSwordLV);
         Assert.Equal(1000, (int)Player.Dia);
         Assert.Equal(4, (int)Player.m_Material[1]);
-        Assert.Equal(0, (int)Player.m_Catal[0]);
+        Assert.Equal(1, (int)Player.m_Catal[0]);
         // Too little dia: the no-dia window, nothing spent.
         Player.Dia = 10; Player.m_Material[1] = 100;
         Tap("Sword.OnClickAdYesBtn");

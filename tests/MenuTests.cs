@@ -127,10 +127,11 @@ public class MenuTests : GameTest
     public void I2_ResultPopupFirstFailureGift()
     {
         int errors = Engine.ExceptionCount;
-        Player.Dia = 1000;
+        Player.Dia = 1000; Player.m_Material[1] = 100;
         int mythril = Player.m_Catal[(int)StringCatalog.Mythril];
         Tap("Sword.OpenMakeWindowK");
-        Tap("Sword.OnClickAdYesBtn");                       // no materials: a failure
+        Random.InitState(Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(0, 100) >= 94));
+        Tap("Sword.OnClickAdYesBtn");                       // a roll of 94 or more at 94%: a failure
         GetEffect effect = Get<GetEffect>();
         Assert.True(effect.gameObject.activeSelf);
         Assert.Equal("active", Host.Show("GetEffect.ribbon_fail"));

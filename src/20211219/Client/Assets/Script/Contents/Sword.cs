@@ -601,7 +601,7 @@ public class Sword : MonoBehaviour
 		}
 		else
 		{
-			return 2;
+			return 0;
 		}
 	}
     #endregion
