@@ -1350,6 +1350,7 @@ public class GameDataManager : MonoBehaviour
             List<ObscuredInt> haveAcc = new List<ObscuredInt>();
 
             ObscuredInt tryRandomNo = 0;
+            HashSet<int> triedPairs = new HashSet<int>();
 
             if (getUserAccCount >= (accMaximumCnt - accRandToNo) )
             {
@@ -1364,6 +1365,7 @@ public class GameDataManager : MonoBehaviour
             {
                 ObscuredInt setRandNo = UnityEngine.Random.Range(1, setRandToNo + 1);
                 ObscuredInt accRandNo = UnityEngine.Random.Range(1, accRandToNo + 1);
+                triedPairs.Add((setRandNo - 1) * accRandToNo + accRandNo);
 
                 ObscuredBool isHaveAccessory = GetRandAccessory(setRandNo, accRandNo);
                 
@@ -1378,7 +1380,7 @@ public class GameDataManager : MonoBehaviour
                     haveSet.Add(setRandNo);
                     haveAcc.Add(accRandNo);
                 }
-                if (CSingleton<DataManager>.Instance.m_AccessoryShopList.Count >= 5)
+                if (CSingleton<DataManager>.Instance.m_AccessoryShopList.Count >= 5 || triedPairs.Count >= setRandToNo * accRandToNo)
                 {
                     break;
                 } 
@@ -2032,6 +2034,9 @@ public class GameDataManager : MonoBehaviour
                 case (int)SystemLanguage.Vietnamese:
                     language = "Vietnamese";
                     break;
+                case (int)SystemLanguage.Chinese:
+                    language = "Chinese";
+                    break;
                 case (int)SystemLanguage.ChineseSimplified:
                     language = "ChineseSimplified";
                     break;
@@ -2401,6 +2406,10 @@ public class GameDataManager : MonoBehaviour
             }
         }
 
+        while (CSingleton<DataManager>.Instance.m_LegendLvList.Count < GetLegendRelicList().Count)
+        {
+            CSingleton<DataManager>.Instance.m_LegendLvList.Add(0);
+        }
         ObscuredString currentLegendRelic = string.Empty;
         for (int i = 0; i < GetLegendRelicList().Count; i++)
         {
@@ -2444,6 +2453,10 @@ public class GameDataManager : MonoBehaviour
             }
         }
 
+        while (CSingleton<DataManager>.Instance.m_LegendAbilityList.Count < GetLegendRelicList().Count)
+        {
+            CSingleton<DataManager>.Instance.m_LegendAbilityList.Add(1.0f);
+        }
         currentLegendRelic = string.Empty;
         for (int i = 0; i < GetLegendRelicList().Count; i++)
         {
@@ -2495,6 +2508,10 @@ public class GameDataManager : MonoBehaviour
             }
         }
 
+        while (CSingleton<DataManager>.Instance.m_LegendDiaLvList.Count < GetLegendRelicList().Count)
+        {
+            CSingleton<DataManager>.Instance.m_LegendDiaLvList.Add(0);
+        }
         currentLegendRelic = string.Empty;
         for (int i = 0; i < GetLegendRelicList().Count; i++)
         {
