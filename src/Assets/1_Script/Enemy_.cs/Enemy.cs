@@ -1212,9 +1212,9 @@ public class Enemy : MonoBehaviour
 		spr.color = colr;
 		shadow.color = colr;
 
-		Monsterselect(6.5f);
-
 		EDataSetting();
+
+		Monsterselect(6.5f);
 		EnemyScale();
 
 		if (_bosskill)
@@ -1652,6 +1652,8 @@ public class Enemy : MonoBehaviour
 		else
 		{
 			yield return new WaitForSeconds(0.13f);
+			ArcSturn = false;
+			startC_loop();
 		}
 
 		m_MonsterImage1.gameObject.SetActive(true);
