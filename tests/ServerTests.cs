@@ -140,8 +140,7 @@ public class ServerTests : GameTest
         OpenDungeons();
         Send("DungeonCellManager#1.OnClickEnterButton");     // signs in first
         Assert.NotEmpty((string)Player.id);                  // the signed-in player's id
-        OpenDungeons(again: true);
-        Send("DungeonCellManager#1.OnClickEnterButton");     // then asks for the country
+        Send("DungeonCellManager#1.OnClickEnterButton");     // the same door then asks for the country
         Host.Toggle("CountryManager.OnClickCountry", "kr", true);
         Engine.Run(20f);
         Assert.True(Data.m_PlayingTournament);

@@ -112,7 +112,7 @@ public class DungeonCellManager : MonoBehaviour
 		} else {
 			comment = ServerBrigde.Instance.GetCurrentBangchiVar () < 1 ? "str_dungeon_time_1" : "str_dungeon_time_2"; 
 		}
-		m_CommentLabel.text = CSingleton<StringManager>.Instance.GetString (comment);
+		m_CommentLabel.text = idx > 0 ? (string)comment : CSingleton<StringManager>.Instance.GetString (comment);
 
 		// Door
 		ObscuredBool hasEvent = false;
@@ -200,9 +200,11 @@ public class DungeonCellManager : MonoBehaviour
 					this.gameObject.SetActive( false );
 				}), new System.Action (() => {
 					IdleGameManager.Instance.cpopup.Hide ();
+					m_BtnActives[m_Index] = false;
 				}), null, new System.Action( () => {
 					// outside 
 					IdleGameManager.Instance.cpopup.Hide ();
+					m_BtnActives[m_Index] = false;
 				}));
 			} else {
 				CSingleton<PlayerData>.Instance.TotalBangchi++;
@@ -230,9 +232,11 @@ public class DungeonCellManager : MonoBehaviour
 						this.gameObject.SetActive( false );
 					}), new System.Action (() => {
 						IdleGameManager.Instance.cpopup.Hide ();
+						m_BtnActives[m_Index] = false;
 					}), null, new System.Action( () => {
 						// outside 
 						IdleGameManager.Instance.cpopup.Hide ();
+						m_BtnActives[m_Index] = false;
 					}));
 
 
@@ -262,6 +266,7 @@ public class DungeonCellManager : MonoBehaviour
 							SimpleJSON.JSONNode N = SimpleJSON.JSON.Parse (www.text);
 							ObscuredInt valid = N ["res"].AsInt;
 							if (valid < 0) {
+								m_BtnActives[m_Index] = false;
 								if (valid < -1) {
 									// prevent;
 	
@@ -275,6 +280,7 @@ public class DungeonCellManager : MonoBehaviour
 								}
 							} else if (valid == 0) {
 								CLogManager.Log (" unavailable dungeon ");
+								m_BtnActives[m_Index] = false;
 							} else {
 								
 								IdleGameManager.Instance.AllBtnLock (true);
@@ -292,6 +298,8 @@ public class DungeonCellManager : MonoBehaviour
 									
 								});
 							}
+						} else {
+							m_BtnActives[m_Index] = false;
 						}
 					}, IdleGameManager.Instance.cpopup, false, true);
 				}
@@ -302,9 +310,12 @@ public class DungeonCellManager : MonoBehaviour
 				CSingleton<GPGSManager>.Instance.SignIn(delegate(bool args) {
 					CSingleton<PlayerData>.Instance.id = UnityEngine.Social.localUser.id ;
 					CSingleton<PlayerData>.Instance.GName = UnityEngine.Social.localUser.userName;
+					m_BtnActives[m_Index] = false;
 				});
 			} else if( CSingleton<StringManager>.Instance.Compare( CSingleton<DataManager>.Instance.m_CountryCodePath, string.Empty ) ) {
+				m_BtnActives[m_Index] = false;
 				CountryManager.Instance.Show(() => {
+					m_BtnActives[m_Index] = true;
 					EventObj();
 				});
 			} else {
