@@ -291,8 +291,11 @@ public class ServerOfflineTests : GameTest
     public void WithoutTheServerRequestsEndInTheNetworkErrorPopup()
     {
         Assert.Equal("TempScene", Application.loadedLevelName);   // a new user needs the server's time
+        CPopup loading = (CPopup)Host.Find("CPopup");
+        Assert.Equal(CSingleton<StringManager>.Instance.GetString("popup_msg_network_error"), loading._msg.text);
         Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url);
-        Reboot();
+        loading.OnClickOkBtn();                                      // OK tries again
+        Host.UntilMainScene();
         Assert.Equal("MainScene", Application.loadedLevelName);
 
         Environment.SetEnvironmentVariable("GAME_SERVER", null);   // the server is unreachable

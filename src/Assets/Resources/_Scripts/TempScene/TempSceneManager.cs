@@ -111,8 +111,15 @@ public class TempSceneManager : MonoBehaviour
                                     StartCoroutine(StartLoad());
                                 });
                             }); // join, login 다음 유저 정보 불러온 다음 메인으로
+                            return;
                         }
                     }
+                    // 서버 시간을 못 받으면 확인 후 다시 시도
+                    m_PopupManager.SetBtnLabel(string.Empty, string.Empty, CSingleton<StringManager>.Instance.GetString("Popup_CONFIRM"));
+                    m_PopupManager.Init(CPopup.TYPE.CONFIRM, CSingleton<StringManager>.Instance.GetString("popup_title_alert"), CSingleton<StringManager>.Instance.GetString("popup_msg_network_error"), null, null, () =>
+                    {
+                        UnityEngine.SceneManagement.SceneManager.LoadScene("TempScene");
+                    });
                 }, null, true, true);
             }
         });
