@@ -725,15 +725,15 @@ public class Assassin : HomeTeam
         ObscuredDouble num6 = 0.0;
         if (CSingleton<PlayerData>.Instance.Bufftime2 != 0f)
         {
-            num3 = AttackPower * 2.0;
+            num3 = Fhealth * 2.0;
         }
         if (CSingleton<PlayerData>.Instance.Bufftime3 != 0f)
         {
-            num4 = AttackPower * 4.0;
+            num4 = Fhealth * 4.0;
         }
         if (CSingleton<PlayerData>.Instance.Bufftime4 != 0f)
         {
-            num5 = AttackPower * 8.0;
+            num5 = Fhealth * 8.0;
         }
         if (!CSingleton<DataManager>.Instance.m_BangchiKingOpen)
         {
@@ -921,7 +921,7 @@ public class Assassin : HomeTeam
         while (_timer > time && !CSingleton<PlayerData>.Instance.m_Init)
         {
             time += Time.unscaledDeltaTime;
-            CSingleton<PlayerData>.Instance.SSkillTimer = Time_duration - time;
+            CSingleton<PlayerData>.Instance.SSkillTimer = _timer - time;
             yield return null;
         }
         CSingleton<PlayerData>.Instance.SpetSkill = false;
