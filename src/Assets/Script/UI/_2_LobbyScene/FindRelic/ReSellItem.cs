@@ -483,6 +483,7 @@ public class ReSellItem : MonoBehaviour {
 
 	public void LV0(string _str)
 	{
+		m_Maxflag = false;
 		ReSellLV.text = "Lv.0";
 		m_RelicName = _str;
 		m_Dark.SetActive(true);
@@ -490,6 +491,7 @@ public class ReSellItem : MonoBehaviour {
 
 	void Setting2(ObscuredString _str, ObscuredInt _lv)
 	{
+		m_Maxflag = _lv >= CSingleton<RelicAbility>.Instance.Get_RelicInfo(Num).MaxLv;
 		if(m_Maxflag){
 			ReSellLV.text = "MAX";
 		}
