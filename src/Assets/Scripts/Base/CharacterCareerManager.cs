@@ -367,8 +367,8 @@ public class CharacterCareerManager : MonoBehaviour
 
         Relic = HomeTeam.Instance.RelicPower();
 
-        Power = Mathf.Round(Power);
-        Power2 = Mathf.Round(Power2);
+        Power = Mathf.Round((float)Power * 100f) / 100f;
+        Power2 = Mathf.Round((float)Power2 * 100f) / 100f;
 
         //공격력
         m_AttDescLabels[0].text = CSingleton<StringManager>.Instance.GetString("str_basic");
