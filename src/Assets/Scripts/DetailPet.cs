@@ -234,6 +234,7 @@ public class DetailPet : MonoBehaviour
         for (int i = 0; i < KpetImg.Length; i++)
         {
             KpetImg[i].SetActive(true);
+            KpetImg2[i].SetActive(false);
         }
         
 
@@ -277,6 +278,7 @@ public class DetailPet : MonoBehaviour
         for (int i = 0; i < SpetImg.Length; i++)
         {
             SpetImg[i].SetActive(true);
+            SpetImg2[i].SetActive(false);
         }
 
 
@@ -320,6 +322,7 @@ public class DetailPet : MonoBehaviour
         for (int i = 0; i < ApetImg.Length; i++)
         {
             ApetImg[i].SetActive(true);
+            ApetImg2[i].SetActive(false);
         }
 
 
@@ -363,6 +366,7 @@ public class DetailPet : MonoBehaviour
         for (int i = 0; i < WpetImg.Length; i++)
         {
             WpetImg[i].SetActive(true);
+            WpetImg2[i].SetActive(false);
         }
 
 
@@ -406,6 +410,7 @@ public class DetailPet : MonoBehaviour
         for (int i = 0; i < DpetImg.Length; i++)
         {
             DpetImg[i].SetActive(true);
+            DpetImg2[i].SetActive(false);
         }
 
 
