@@ -794,9 +794,9 @@ public class DataManager : CSingleton<DataManager> {
                                 CSingleton<DataManager>.Instance.m_ExitTournament = (ObscuredTypes.ObscuredBool)(CSingleton<StringManager>.Instance.Compare(node2["exit_dungeon"].Value, "Y") ? true : false);
                                 CSingleton<DataManager>.Instance.m_GetTournamentReward = (ObscuredTypes.ObscuredBool)(CSingleton<StringManager>.Instance.Compare(node2["get_reward"].Value, "Y") ? true : false);
                             }
-                            if (node["join_date"] != null) {
-                                ObscuredTypes.ObscuredString todayDate = (ObscuredTypes.ObscuredString)node["today_date"].Value;
-                                ObscuredTypes.ObscuredString joinDate = (ObscuredTypes.ObscuredString)node["join_date"].Value;
+                            if (node2["join_date"] != null) {
+                                ObscuredTypes.ObscuredString todayDate = (ObscuredTypes.ObscuredString)node2["today_date"].Value;
+                                ObscuredTypes.ObscuredString joinDate = (ObscuredTypes.ObscuredString)node2["join_date"].Value;
                                 if (CSingleton<StringManager>.Instance.Compare((string)todayDate, (string)joinDate)) {
                                     m_TTournament = (ObscuredTypes.ObscuredBool)true;
                                 }
