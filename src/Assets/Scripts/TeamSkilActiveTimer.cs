@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class TeamskillActiveTimer : MonoBehaviour
 {
-    void Start()
+    void OnEnable()
     {
         StartCoroutine(C_Timer());
     }
