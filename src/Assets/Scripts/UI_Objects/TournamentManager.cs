@@ -17,6 +17,7 @@ public class TournamentManager : MonoBehaviour
 	[SerializeField] private UISprite m_TournamentObjSprite;
 
 	private static TournamentManager instance = null;
+	private Coroutine m_TimerRoutine = null;
 	void Awake()
     { 
         instance = this;
@@ -66,14 +67,19 @@ public class TournamentManager : MonoBehaviour
             SoundGM.Instance.CallBmgNormal();
             BGMove.Instance.BGChange();
         }
+        if (m_TimerRoutine != null)
+        {
+            StopCoroutine(m_TimerRoutine);
+            m_TimerRoutine = null;
+        }
         if (activeObj)
         {
-            StartCoroutine(Timer());
+            m_TimerRoutine = StartCoroutine(Timer());
             SetTournamentRank(0);
         }
         else if (remainTextObj)
         {
-            StartCoroutine(Timer());
+            m_TimerRoutine = StartCoroutine(Timer());
             SetTournamentRank(0);
         }
 
