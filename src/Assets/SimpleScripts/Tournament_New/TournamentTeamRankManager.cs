@@ -85,6 +85,7 @@ public class TournamentTeamRankManager : MonoBehaviour
 		if (this.m_RankList.Count > 0) {
 			this.m_RankList.Clear ();
 		}
+		this.m_IndexList.Clear ();
 		WWWForm wWWForm = new WWWForm ();
 		wWWForm.AddField ("user_id", (string)CSingleton<PlayerData>.Instance.id);
 		if (CSingleton<DataManager>.Instance.m_PlayingTournament) {
@@ -106,6 +107,7 @@ public class TournamentTeamRankManager : MonoBehaviour
 						dictionary ["stage"] = jSONNode2 ["stage"].Value;
 						dictionary ["my_team"] = jSONNode2 ["my_team"].Value;
 						this.m_RankList.Add (dictionary);
+						this.m_IndexList.Add (CSingleton<StringManager>.Instance.StringToInteger (jSONNode2 ["idx"].Value));
 					}
 					this.SetMyData (jSONNode, delegate {
 						if (callback != null) {
