@@ -631,15 +631,15 @@ public class Wizard : HomeTeam
 		ObscuredDouble temp4 = 0.0;
 		if (CSingleton<PlayerData>.Instance.Bufftime2 != 0f)
 		{
-			temp2 = this.AttackPower * 2.0;
+			temp2 = this.Fhealth * 2.0;
 		}
 		if (CSingleton<PlayerData>.Instance.Bufftime3 != 0f)
 		{
-			temp3 = this.AttackPower * 4.0;
+			temp3 = this.Fhealth * 4.0;
 		}
 		if (CSingleton<PlayerData>.Instance.Bufftime4 != 0f)
 		{
-			temp4 = this.AttackPower * 8.0;
+			temp4 = this.Fhealth * 8.0;
 		}
 		if (!CSingleton<DataManager>.Instance.m_BangchiKingOpen)
 		{
@@ -848,7 +848,7 @@ public class Wizard : HomeTeam
 		while (_timer > time && !CSingleton<PlayerData>.Instance.m_Init)
 		{
 			time += Time.unscaledDeltaTime;
-			CSingleton<PlayerData>.Instance.WSkillTimer = this.Time_duration - time;
+			CSingleton<PlayerData>.Instance.WSkillTimer = _timer - time;
 			yield return null;
 		}
 		CSingleton<PlayerData>.Instance.WpetSkill = false;
