@@ -74,7 +74,7 @@ public class CharInfo : CSingleton<CharInfo>
             m_Relic4Value += CSingleton<AccAbility>.Instance.Get_Ability("K", 48);
         }
         //승리의 외침 계산수치 계산
-        m_Relic1Value += m_Relic1Value * m_Relic4Value;
+        m_Relic1Value *= m_Relic4Value;
         //기본점수 1번 점수 + 승리의 외침 점수 합
         m_MainValue += m_Relic1Value;
 
