@@ -694,15 +694,15 @@ public class Archer : HomeTeam
 
         if (PlayerData.Instance.Bufftime2 != 0)
         {
-            DiaMinute2 = AttackPower * 2;
+            DiaMinute2 = Fhealth * 2;
         }
         if (PlayerData.Instance.Bufftime3 != 0)
         {
-            DiaMinute3 = AttackPower * 4;
+            DiaMinute3 = Fhealth * 4;
         }
         if (PlayerData.Instance.Bufftime4 != 0)
         {
-            DiaMinute4 = AttackPower * 8;
+            DiaMinute4 = Fhealth * 8;
         }        
         //갑질 공격력 증가 버프
         if (!DataManager.Instance.m_BangchiKingOpen)
@@ -925,7 +925,7 @@ public class Archer : HomeTeam
         {
             time += Time.unscaledDeltaTime;
 
-            PlayerData.Instance.ASkillTimer = Time_duration - time;
+            PlayerData.Instance.ASkillTimer = _timer - time;
             yield return null;
         }
         PlayerData.Instance.ApetSkill = false;
