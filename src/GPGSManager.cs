@@ -248,7 +248,7 @@ public class GPGSManager : CSingleton<GPGSManager>
     {
         yield return www;
 
-        if (www != null)
+        if (www != null && www.error == null)
         {
             JSONNode data = JSON.Parse(www.text);
             ObscuredInt result = data["result"].AsInt;
