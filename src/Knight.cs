@@ -560,13 +560,13 @@ public class Knight : HomeTeam
 		ObscuredDouble Buff3 = 0;
 		ObscuredDouble Buff4 = 0;
 		if (CSingleton<PlayerData>.Instance.Bufftime2 != 0) {
-			Buff = AttackPower * 2;
+			Buff = Fhealth * 2;
 		}
 		if (CSingleton<PlayerData>.Instance.Bufftime3 != 0) {
-			Buff2 = AttackPower * 4;
+			Buff2 = Fhealth * 4;
 		}
 		if (CSingleton<PlayerData>.Instance.Bufftime4 != 0) {
-			Buff3 = AttackPower * 8;
+			Buff3 = Fhealth * 8;
 		}
 
 		if (!CSingleton<DataManager>.Instance.m_BangchiKingOpen) {
@@ -736,7 +736,7 @@ public class Knight : HomeTeam
 		while (_timer > playtime && !CSingleton<PlayerData>.Instance.m_Init) {
 			m_PetskillPlaying = true;
 			playtime +=  Time.unscaledDeltaTime;
-			CSingleton<PlayerData>.Instance.KSkillTimer = Time_duration-playtime;
+			CSingleton<PlayerData>.Instance.KSkillTimer = _timer-playtime;
 			timeArry = itemtimer.itemtimer ((Time_duration - playtime));
 			yield return null;
 		}

@@ -163,6 +163,11 @@ public class CombatTests : GameTest
         Engine.Run(11f);
         Tap("Knight.Btn_PeTSkill");
         Assert.Equal(1, (int)Player.TeamShield);
+        Engine.Run(10f);                  // a restart during the 40 s skill resumes what is left of it
+        PlayerPrefs.Save();
+        Reboot();
+        Engine.Run(5f);
+        Assert.InRange((float)Player.KSkillTimer, 20f, 26f);
         Tap("Knight.Btn_PetFlag");
         Assert.True((bool)Player.AutoFlagK);
         Assert.Equal(Engine.ExceptionCount, errors);
