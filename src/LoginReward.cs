@@ -38,7 +38,7 @@ public class LoginReward : MonoBehaviour {
 
 	public void Click_LoginReward(){
 		CSingleton <PlayerData>.Instance.SetGold(TempGold);
-		CSingleton <PlayerData>.Instance.LoginReward = 0;
+		CSingleton <PlayerData>.Instance.LoginReward = CSingleton <ServerSource>.Instance.GetIntTime();
 		GoMove();
 		child[0].SetActive(false);
 	}
