@@ -12,8 +12,9 @@ public class Promise : MonoBehaviour {
 		m_Lock.SetActive (true);
 		}
 	public void Btn_Allagree() {
+		bool allOn = m_GreenV [0].activeSelf;
 		for (int i = 0; i < m_GreenV.Length; i++) {
-			if (!m_GreenV [i].activeSelf) {
+			if (!allOn) {
 				m_GreenV [i].SetActive (true);
 				m_Lock.SetActive (false);
 			} else {
