@@ -5,7 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Issue 14 (E1-E5): accessory shop and enchant, accessory list and book, materials, monster book.
+// Accessory shop and enchant, accessory list and book, materials, monster book.
 public class AccessoryMaterialTests : GameTest
 {
     static CPopup Pop => IdleGameManager.Instance.cpopup;
@@ -45,7 +45,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E1_BuyAccessoryWithHonorAndRerollForFree()
+    public void BuyAccessoryWithHonorAndRerollForFree()
     {
         int errors = Engine.ExceptionCount;
         OpenAccessories(true);
@@ -70,7 +70,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E1_ShopRefusesWithoutHonorOrDiaAndRerollCostsDiaUntilTheHourIsOver()
+    public void ShopRefusesWithoutHonorOrDiaAndRerollCostsDiaUntilTheHourIsOver()
     {
         OpenAccessories(true);
         Player.Honor = 0;
@@ -105,7 +105,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E2_EnchantWithCatalystSucceeds()
+    public void EnchantWithCatalystSucceeds()
     {
         int errors = Engine.ExceptionCount;
         OpenAccessories(true);
@@ -140,7 +140,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E2_EnchantNeedsHonorMaterialAndDiaAndAFailureStillCosts()
+    public void EnchantNeedsHonorMaterialAndDiaAndAFailureStillCosts()
     {
         OpenAccessories(true);
         Player.Honor = 100000;
@@ -166,7 +166,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E3_OwnedAccessoriesByTypeSlotsAndBook()
+    public void OwnedAccessoriesByTypeSlotsAndBook()
     {
         int errors = Engine.ExceptionCount;
         AccessoryManager am = OpenAccessories(false);
@@ -201,7 +201,7 @@ public class AccessoryMaterialTests : GameTest
     static int Mat(int idx) => DataManager.Instance.ExecReturnIdx(idx);
 
     [Fact]
-    public void E4_DecomposeIntoPowderAndCombinePowder()
+    public void DecomposeIntoPowderAndCombinePowder()
     {
         int errors = Engine.ExceptionCount;
         Player.m_Material[Mat(0)] = 2000;
@@ -241,7 +241,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E4_LockedMaterialIsNotDecomposed()
+    public void LockedMaterialIsNotDecomposed()
     {
         Player.m_Material[Mat(0)] = 50;
         Player.m_Material[Mat(1)] = 50;
@@ -259,7 +259,7 @@ public class AccessoryMaterialTests : GameTest
     }
 
     [Fact]
-    public void E5_MonsterBookFirstKillAndDiscoveryDiaOnce()
+    public void MonsterBookFirstKillAndDiscoveryDiaOnce()
     {
         MonsterItem monster = All<MonsterItem>().Single();
         Engine.Run(20f);                          // the fights bring new monsters: each registered at its first

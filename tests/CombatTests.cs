@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Issue 11, jobs B1-B7: idle combat, hero level-ups, unlocks, skills, team skills, revive, rebirth.
+// Idle combat, hero level-ups, unlocks, skills, team skills, revive, rebirth.
 public class CombatTests : GameTest
 {
     static Enemy En => Enemy.Instance;
@@ -32,7 +32,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B1_IdleCombatKillsMonstersDropsGoldAndAdvancesStages()
+    public void IdleCombatKillsMonstersDropsGoldAndAdvancesStages()
     {
         int errors = Veteran(all: false);
         Assert.Equal("Stage 1", IdleGameManager.Instance.Label_Stage.text);
@@ -42,7 +42,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B1_BossStageGivesKeysAndPartyWipeResetsTheStage()
+    public void BossStageGivesKeysAndPartyWipeResetsTheStage()
     {
         Veteran(stage: 10, kPower: 300, all: false);
         double keys = Player.Key;
@@ -56,7 +56,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B2_LevelUpEachHeroWithGold()
+    public void LevelUpEachHeroWithGold()
     {
         int errors = Veteran(gold: 1e20);
         Knight k = En.knight;
@@ -73,7 +73,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B2_GoldCostFormulaAndNotEnoughGold()
+    public void GoldCostFormulaAndNotEnoughGold()
     {
         Veteran(gold: 5);
         Knight k = En.knight;
@@ -93,7 +93,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B2_AllHeroesAtOnceAndAutoLevelUp()
+    public void AllHeroesAtOnceAndAutoLevelUp()
     {
         Veteran(gold: 1e9);
         Tap("UpgradeGM.Btn_AllLv10Up");
@@ -114,7 +114,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B3_UnlockHeroesAtStageTenAndLockOneOutOfLevelUps()
+    public void UnlockHeroesAtStageTenAndLockOneOutOfLevelUps()
     {
         Veteran(stage: 9, kPower: 300, all: false);
         Assert.Equal(0, (int)Player.SPower);
@@ -135,7 +135,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B4_HeroSkillManualAndAutoAndPetSkill()
+    public void HeroSkillManualAndAutoAndPetSkill()
     {
         int errors = Veteran(all: false);
         Func<bool> charged = () => Host.Show("Knight.SKillFlag") == "True";
@@ -174,7 +174,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B5_TeamSkillsAndTheirSavedCooldowns()
+    public void TeamSkillsAndTheirSavedCooldowns()
     {
         int errors = Veteran(all: false);
         Tap("TeamSkillGM.TeamSkill_1");
@@ -201,7 +201,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B6_ReviveForTenDiaAndGoBackToTheFirstStage()
+    public void ReviveForTenDiaAndGoBackToTheFirstStage()
     {
         int errors = Veteran(stage: 25, kPower: 200, dia: 5);
         En.knight.HitChar(1e30);
@@ -241,7 +241,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B7_RebirthFreeByAdForDiaAndByPackage()
+    public void RebirthFreeByAdForDiaAndByPackage()
     {
         double one = RebirthBy("OnClickRebirthBtn");
         Assert.True(one > 0);
@@ -267,7 +267,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void B7_RebirthIsClosedBelowStage101()
+    public void RebirthIsClosedBelowStage101()
     {
         Veteran(stage: 100);
         Tap("IdleGameManager.OpenRebirth");

@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Jobs G1-G4: attendance, daily reset and month packs, daily/weekly missions, tutorial.
+// Attendance, daily reset and month packs, daily/weekly missions, tutorial.
 public class DailyTests : GameTest
 {
     static ServerSource Clock => CSingleton<ServerSource>.Instance;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 12, jobs C1-C4: sword forge, armor, wardrobe, costumes.
+// Sword forge, armor, wardrobe, costumes.
 public class EquipmentTests : GameTest
 {
     static T Get<T>(int n = 0) where T : Component => (T)Host.Find(typeof(T).Name + "#" + n);
@@ -14,7 +14,7 @@ public class EquipmentTests : GameTest
     static void RollNext(int lo, int hi) =>
         Random.InitState(Enumerable.Range(0, 1000).First(s => new System.Random(s).Next(0, 100) is var r && r >= lo && r < hi));
 
-    // C1: the knight's first sword (row 0: 5 of material 1, 20 dia; rate 94%) with the super catalyst (100%).
+    // The knight's first sword (row 0: 5 of material 1, 20 dia; rate 94%) with the super catalyst (100%).
     [Fact]
     public void ForgeSwordWithCatalystRaisesLevel()
     {
@@ -69,7 +69,7 @@ public class EquipmentTests : GameTest
         Assert.Equal(960, (int)Player.Dia);
     }
 
-    // C2: the knight's next armor (LV.2) costs 30 dia; then its detail.
+    // The knight's next armor (LV.2) costs 30 dia; then its detail.
     [Fact]
     public void BuyArmorWithDiaAndOpenDetail()
     {
@@ -125,7 +125,7 @@ public class EquipmentTests : GameTest
         Assert.Equal(100, (double)Player.Gold, 3);
     }
 
-    // C3: the knight wears his owned LV.3 armor and LV.2 sword; the choice comes back on the next start.
+    // The knight wears his owned LV.3 armor and LV.2 sword; the choice comes back on the next start.
     [Fact]
     public void WardrobeChangesLookAndKeepsIt()
     {
@@ -165,7 +165,7 @@ public class EquipmentTests : GameTest
         Assert.False(closet.m_BtnState[1].activeSelf);
     }
 
-    // C4: preview and buy the Pirate Coat (1000 dia) for all five heroes; the knight wears it.
+    // Preview and buy the Pirate Coat (1000 dia) for all five heroes; the knight wears it.
     [Fact]
     public void BuyArmorCostumeWithDiaAndPreview()
     {

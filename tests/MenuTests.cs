@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 18, jobs I1-I4: character info, detail popups, menu tabs, menu windows.
+// Character info, detail popups, menu tabs, menu windows.
 public class MenuTests : GameTest
 {
     static T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -20,9 +20,9 @@ public class MenuTests : GameTest
         return Get<T>();
     }
 
-    // I1: Menu.CharInfoOpen shows the heroes' looks (armor or costume); the tabs: career, collection, equipment.
+    // Menu.CharInfoOpen shows the heroes' looks (armor or costume); the tabs: career, collection, equipment.
     [Fact]
-    public void I1_CharacterInfoLooksCareerCollectionEquipment()
+    public void CharacterInfoLooksCareerCollectionEquipment()
     {
         int errors = Engine.ExceptionCount;
         Player.NowArmorFlag[1] = true; Player.NowArmorIdx[1] = 1;   // the assassin wears the second costume
@@ -52,9 +52,9 @@ public class MenuTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // I1 rules: a negative play time is rebuilt; the nation label or flag; a reopened window rebuilds its tabs once.
+    // A negative play time is rebuilt; the nation label or flag; a reopened window rebuilds its tabs once.
     [Fact]
-    public void I1_CareerRulesAndReopenedWindowRebuildsTabs()
+    public void CareerRulesAndReopenedWindowRebuildsTabs()
     {
         Player.PlayTime = -1; Player.Rebirth = 20; Player.BestStage = 100;
         DataManager.Instance.m_CountryCodePath = "kr";
@@ -79,9 +79,9 @@ public class MenuTests : GameTest
         Assert.Equal("inactive", Host.Show("CharacterCollectCellManager#1.m_Lock"));    // dragon step 4 now owned
     }
 
-    // I2: hero biography and skills, pet, relic, shop ad and end-of-content popups.
+    // Hero biography and skills, pet, relic, shop ad and end-of-content popups.
     [Fact]
-    public void I2_DetailPopups()
+    public void DetailPopups()
     {
         int errors = Engine.ExceptionCount;
         Tap("Detail.Kdetail_1");
@@ -121,10 +121,10 @@ public class MenuTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // I2: the forge's result popup; the first failure gives one mythril catalyst and, on closing, the tip that
+    // The forge's result popup; the first failure gives one mythril catalyst and, on closing, the tip that
     // closes the forge window; the popup closes itself after 2 s.
     [Fact]
-    public void I2_ResultPopupFirstFailureGift()
+    public void ResultPopupFirstFailureGift()
     {
         int errors = Engine.ExceptionCount;
         Player.Dia = 1000; Player.m_Material[1] = 100;
@@ -151,9 +151,9 @@ public class MenuTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // I3: the tabs answer their own toggle only when it turns on; in the dungeon a tab asks to leave; no dia -> shop.
+    // The tabs answer their own toggle only when it turns on; in the dungeon a tab asks to leave; no dia -> shop.
     [Fact]
-    public void I3_MenuTabsAndNoDiaGoesToShop()
+    public void MenuTabsAndNoDiaGoesToShop()
     {
         int errors = Engine.ExceptionCount;
         GameObject[] closing = F<GameObject[]>(Menu.Instance, "ActiveFalse");
@@ -197,9 +197,9 @@ public class MenuTests : GameTest
         ("ShowTournamenetTeamRankByGroup", "TournamentTeamRankByGroupManager"),
     };
 
-    // I4: each window opens past its lock; closed and opened again, the same window comes back.
+    // Each window opens past its lock; closed and opened again, the same window comes back.
     [Fact]
-    public void I4_MenuWindowsOpenAndAreReused()
+    public void MenuWindowsOpenAndAreReused()
     {
         Player.Stage = Player.BestStage = 2000;
         Player.SpecialState |= 0x10;
@@ -232,9 +232,9 @@ public class MenuTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // I4 locks: roulette below best stage 40, accessories before their unlock; options in a tournament or after the dungeon.
+    // Roulette below best stage 40, accessories before their unlock; options in a tournament or after the dungeon.
     [Fact]
-    public void I4_LocksKeepWindowsShut()
+    public void LocksKeepWindowsShut()
     {
         Player.BestStage = 39;
         Tap("IdleGameManager.OpenRoulette");

@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Issue 13, jobs D1-D6: pets, pet skins, pet toggles, relics, ancient and legend relics.
+// Pets, pet skins, pet toggles, relics, ancient and legend relics.
 public class PetRelicTests : GameTest
 {
     static CPopup Popup() => Engine.AllComponents().OfType<CPopup>().FirstOrDefault(p => p._isActive);
@@ -11,7 +11,7 @@ public class PetRelicTests : GameTest
     static void Yes() => Press("OnClickYesBtn");
     static string Show(string target) => Host.Show(target);
 
-    // D1: PuchaseGM.Pet_1 -> OK upgrades the knight's pet for dia; not enough dia or level 15 spends nothing.
+    // PuchaseGM.Pet_1 -> OK upgrades the knight's pet for dia; not enough dia or level 15 spends nothing.
     [Fact]
     public void PetUpgradeWithDia()
     {
@@ -41,7 +41,7 @@ public class PetRelicTests : GameTest
         Assert.Equal("LV.15", Show("Pet.Klv"));
     }
 
-    // D1: reaching stage 151 frees the knight's pet; Pet.KpetUpgrade2 takes it without dia (only past stage 80).
+    // Reaching stage 151 frees the knight's pet; Pet.KpetUpgrade2 takes it without dia (only past stage 80).
     [Fact]
     public void FreePetAtStageMilestone()
     {
@@ -62,7 +62,7 @@ public class PetRelicTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // D2: the pet shop opens once all five pets are owned; a skin costs 2000 dia, is equipped and saved; preview.
+    // The pet shop opens once all five pets are owned; a skin costs 2000 dia, is equipped and saved; preview.
     [Fact]
     public void PetSkinBuyEquipPreview()
     {
@@ -98,7 +98,7 @@ public class PetRelicTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // D3: pet auto-skill and counter buttons switch all five heroes' flags, saved over a restart; no pet at 15: counter off.
+    // Pet auto-skill and counter buttons switch all five heroes' flags, saved over a restart; no pet at 15: counter off.
     [Fact]
     public void PetAutoAndCounterToggles()
     {
@@ -127,7 +127,7 @@ public class PetRelicTests : GameTest
         Assert.False(Player.CounterFlagK);
     }
 
-    // D4: relic 3 bought and levelled with keys, evolved with dia, resold for its keys (fee in dia by relics owned).
+    // Relic 3 bought and levelled with keys, evolved with dia, resold for its keys (fee in dia by relics owned).
     [Fact]
     public void RelicUpgradeEvolveResell()
     {
@@ -169,7 +169,7 @@ public class PetRelicTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // D4 rules: not enough keys or dia spends nothing; max level stops; the resell fee grows with relics owned.
+    // Not enough keys or dia spends nothing; max level stops; the resell fee grows with relics owned.
     [Fact]
     public void RelicRules()
     {
@@ -207,7 +207,7 @@ public class PetRelicTests : GameTest
         Assert.Equal(1000 - 135 + 100, (int)Player.Dia);
     }
 
-    // D5: ancient relics open at best stage 1000 and level with dia (price + 100 a level), saved; max level; shortage.
+    // Ancient relics open at best stage 1000 and level with dia (price + 100 a level), saved; max level; shortage.
     [Fact]
     public void AncientRelicLevels()
     {
@@ -242,7 +242,7 @@ public class PetRelicTests : GameTest
         Assert.Equal(errors, Engine.ExceptionCount);
     }
 
-    // D6: legend relics open at best stage 2000; level with keys (x1.14 a level), enhance with dia, saved; shortages; dia max 99.
+    // Legend relics open at best stage 2000; level with keys (x1.14 a level), enhance with dia, saved; shortages; dia max 99.
     [Fact]
     public void LegendRelicKeysAndDia()
     {

@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 17, jobs H1-H5 on the game server stand-in: mailbox, dungeons, personal and team tournaments, store link.
+// On the game server stand-in: mailbox, dungeons, personal and team tournaments, store link.
 public class ServerTests : GameTest
 {
     static DataManager Data => CSingleton<DataManager>.Instance;
@@ -60,7 +60,7 @@ public class ServerTests : GameTest
     static void NoNewExceptions(int before) => Assert.True(before == Engine.ExceptionCount, Engine.LastException?.ToString());
 
     [Fact]
-    public void H1_MailboxListsTheServersMailAndGrantsEachOnce()
+    public void MailboxListsTheServersMailAndGrantsEachOnce()
     {
         Player.id = "mail-1";
         Server.AddPost("mail-1", 1, 500);
@@ -91,7 +91,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H2_BangchiKingDungeonPaysMilestonesResumesAfterRestartAndPaysOnExit()
+    public void BangchiKingDungeonPaysMilestonesResumesAfterRestartAndPaysOnExit()
     {
         Veteran("dungeon-1");
         int errors = Engine.ExceptionCount;
@@ -132,7 +132,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H3_PersonalTournamentJoinRankExitResultAndRewardOnce()
+    public void PersonalTournamentJoinRankExitResultAndRewardOnce()
     {
         Veteran("");
         Round(false, 3600);
@@ -181,7 +181,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H3_RankNeighboursShowTheRowsAboveAndDashesWhereNone()
+    public void RankNeighboursShowTheRowsAboveAndDashesWhereNone()
     {
         Veteran("rank-1");
         Data.m_CountryCodePath = "de";
@@ -210,7 +210,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H3_JoinRefusedForABlockedUserOrOneAlreadyInARound()
+    public void JoinRefusedForABlockedUserOrOneAlreadyInARound()
     {
         Veteran("blocked-1");
         Data.m_CountryCodePath = "kr";
@@ -233,7 +233,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H4_TeamTournamentRankGroupRankResultAndRewardOnce()
+    public void TeamTournamentRankGroupRankResultAndRewardOnce()
     {
         Veteran("team-1");
         Round(true, 3600);
@@ -271,7 +271,7 @@ public class ServerTests : GameTest
     }
 
     [Fact]
-    public void H5_UpgradeButtonOpensTheStoreLinkFromTheServer()
+    public void UpgradeButtonOpensTheStoreLinkFromTheServer()
     {
         int errors = Engine.ExceptionCount;
         Send("Notice.BtnTupgrade");

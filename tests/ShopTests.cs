@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-// Jobs F1-F4: real-money packs through the store stand-in, buff items, growth packs, rewarded ads and offerwalls.
+// Real-money packs through the store stand-in, buff items, growth packs, rewarded ads and offerwalls.
 public class ShopTests : GameTest
 {
     static CPopup Popup => IdleGameManager.Instance.cpopup;

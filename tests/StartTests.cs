@@ -4,7 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-// Jobs A1-A8: boot, saving, cloud save, offline reward, language, exit (A7's terms: nothing in this version opens them).
+// Boot, saving, cloud save, offline reward, language, exit (the terms: nothing in this version opens them).
 public class StartTests : GameTest
 {
     static IdleGameManager Game => IdleGameManager.Instance;
@@ -29,7 +29,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A1_FirstStartCreatesTheUserAndALaterStartRestoresIt()
+    public void FirstStartCreatesTheUserAndALaterStartRestoresIt()
     {
         Assert.Equal("MainScene", Application.loadedLevelName);
         Assert.Equal(1, (int)Player.SYSTEM_FLAG);
@@ -52,7 +52,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A2_MainSessionStartSetsUpTheScreenAndRunsTheServerChain()
+    public void MainSessionStartSetsUpTheScreenAndRunsTheServerChain()
     {
         Assert.Equal(0, Engine.ExceptionCount);
         Assert.Equal(1f, Time.timeScale);
@@ -81,7 +81,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A3_GoldStageAndLevelsAreKeptOverPauseAndANewBoot()
+    public void GoldStageAndLevelsAreKeptOverPauseAndANewBoot()
     {
         Player.Gold = 1000000;
         Tap("Knight.UP10");
@@ -99,7 +99,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A4_OptionWindowSavesToTheCloudAndAnotherDeviceLoadsIt()
+    public void OptionWindowSavesToTheCloudAndAnotherDeviceLoadsIt()
     {
         Player.Gold = 4242; Player.Stage = 33; Player.KPower = 9;
         Tap("IdleGameManager.OpenOption");
@@ -123,7 +123,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A4_CloudLoadWithNothingSavedSaysSoAndChangesNothing()
+    public void CloudLoadWithNothingSavedSaysSoAndChangesNothing()
     {
         NewId();
         Player.Gold = 55;
@@ -144,7 +144,7 @@ public class StartTests : GameTest
     static double Shown(string label) => double.Parse(Host.Show("LoginManager." + label).Replace(",", ""));
 
     [Fact]
-    public void A5_OfflineRewardIsShownAndOkGrantsIt()
+    public void OfflineRewardIsShownAndOkGrantsIt()
     {
         LoginManager login = ReturnAfterAnHour(true);
         Assert.True(login.gameObject.activeSelf);
@@ -163,7 +163,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A5_TheAdDoublesTheOfflineReward()
+    public void TheAdDoublesTheOfflineReward()
     {
         ReturnAfterAnHour(true);
         double gold = Shown("m_GoldLabel"), key = Shown("m_KeyLabel"), dia = Shown("m_DiaLabel");
@@ -175,7 +175,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A5_WithoutAutoAdvanceOnlyGoldIsEarnedAndTheToggleIsSaved()
+    public void WithoutAutoAdvanceOnlyGoldIsEarnedAndTheToggleIsSaved()
     {
         ReturnAfterAnHour(false);
         Assert.Equal(1, (int)Player.Stage);
@@ -196,7 +196,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A5_AShortAbsenceGivesNoReward()
+    public void AShortAbsenceGivesNoReward()
     {
         Player.BestStage = 100; Player.Stage = 1;
         DataManager.Instance.OffLineTime = Now - 200;   // under the 5 minutes
@@ -208,7 +208,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A6_OptionWindowLanguageChangeAndSoundOffAreKept()
+    public void OptionWindowLanguageChangeAndSoundOffAreKept()
     {
         int english = (int)SystemLanguage.English, korean = (int)SystemLanguage.Korean;   // marks 2 and 10 of the window
         Tap("IdleGameManager.OpenOption");
@@ -252,7 +252,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void A8_BackButtonOpensTheExitPopupAndCancelClosesIt()
+    public void BackButtonOpensTheExitPopupAndCancelClosesIt()
     {
         Input.PressKey(KeyCode.Escape);
         Engine.Frame();
