@@ -111,9 +111,9 @@ public class Menu : MonoBehaviour
 			ObscuredDouble masterKeyPlus = 0;
 			
 			//마스터 키
-			ObscuredFloat asdfasdf = CSingleton<CharInfo>.Instance.KeyPlus();
+			ObscuredFloat keyPlusPercent = CSingleton<CharInfo>.Instance.KeyPlus();
 			
-			masterKeyPlus = (RelicCalcul.RelicCaculate(0)) * (asdfasdf / 100);
+			masterKeyPlus = (RelicCalcul.RelicCaculate(0)) * (keyPlusPercent / 100);
 			CSingleton<PlayerData>.Instance.SetKey(RelicCalcul.RelicCaculate(0) + masterKeyPlus);
 		}
 		// 배경화면 다시
