@@ -286,14 +286,14 @@ public class GPGSManager : CSingleton<GPGSManager>
             ObscuredString data_str = DBManager.Instance.SetCloudString();
             info.AddField("user_data", data_str);
 
-            string url = "http://idlegame.example/idle_data/save.php";
+            string url = "https://idlegame.example/idle_data/save.php";
 
             WWW www = new WWW(url, info);
             StartCoroutine(SaveCallback(www));
         }
         else
         {
-            string url = "http://idlegame.example/idle_data/load.php";
+            string url = "https://idlegame.example/idle_data/load.php";
 
             WWW www = new WWW(url, info);
             StartCoroutine(LoadCallback(www));

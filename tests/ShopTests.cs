@@ -142,8 +142,12 @@ public class ShopTests : GameTest
         Tap("GrowUpPack23.Btn_BuyOK");
         Assert.Equal(0, (int)Player.GrowUpPack2);
 
+        Player.APower = 1;   // the archer is open
+        Enemy.Instance.AllInitHealth2();
+        double health = Enemy.Instance.archer.Fhealth;
         StandInStore.AnswerPaid("growup2");
         Tap("GrowUpPack23.Btn_BuyOK");
+        Assert.Equal(health * 3, Enemy.Instance.archer.Fhealth, 6);   // the buff adds twice the hero's own health
         Assert.Equal(2000, (int)Player.Dia);
         Assert.Equal(500, (int)Player.Honor);
         Assert.InRange((float)Player.Bufftime2, 1790f, 1800f);
